@@ -619,7 +619,7 @@ namespace GALMEZA.Symos97.Base
 			{
 				if (item.Enabled==true)
 				{
-					if (isAdditionalMethod || item.HypsographyType==HypsographyType.MainHypsography)
+					if (isAdditionalMethod || item.HypsographyType==HypsographyTypeEnum.Normal)
 					{
 						altitude=item.GetAltitude(point);
 						if (altitude!=Single.MinValue)
@@ -632,7 +632,7 @@ namespace GALMEZA.Symos97.Base
 							{
 								value=altitude;
 							}
-							if (item.HypsographyType==HypsographyType.MainHypsography)
+							if (item.HypsographyType==HypsographyTypeEnum.Normal)
 							{
 								break;
 							}
@@ -662,7 +662,7 @@ namespace GALMEZA.Symos97.Base
 			{
 				if (item.Enabled==true)
 				{
-					if (item.HypsographyType==HypsographyType.MainHypsography)
+					if (item.HypsographyType==HypsographyTypeEnum.Normal)
 					{
 						// Only the main hypsography is interpolated; the others contribute their
 						// square value.
@@ -680,7 +680,7 @@ namespace GALMEZA.Symos97.Base
 					{
 						value=altitude;
 					}
-					if (item.HypsographyType==HypsographyType.MainHypsography)
+					if (item.HypsographyType==HypsographyTypeEnum.Normal)
 					{
 						break;
 					}

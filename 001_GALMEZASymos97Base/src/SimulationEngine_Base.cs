@@ -68,7 +68,7 @@ namespace GALMEZA.Symos97.Base
             }
             // A trial licence allows at most 10 enabled reference points and 5 enabled pollution
             // sources.
-            m_StartedAsFULL = LicenceManager.IsPermission(LicenceManager.ProcessTypeEnum.Simulation, true);
+            m_StartedAsFULL = LicenceManager.IsPermission(LicenceManager.ProcessTypeEnum.SimulationProcessFull, true);
             if (!m_StartedAsFULL)
             {
                 Int32 itemLimitedCount = 0;

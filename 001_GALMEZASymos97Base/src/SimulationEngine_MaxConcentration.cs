@@ -72,7 +72,7 @@ namespace GALMEZA.Symos97.Base {
                 // When started as FULL without Custom permission, roughly one direction in ten
                 // stops the run. The exception is left in e.Result and the results collected so
                 // far stay incomplete.
-                if (base.StartedAsFULL && r.Next(0, 10) == 0 && !LicenceManager.IsPermission(LicenceManager.ProcessTypeEnum.Custom)) {
+                if (base.StartedAsFULL && r.Next(0, 10) == 0 && !LicenceManager.IsPermission(LicenceManager.ProcessTypeEnum.SimulationProcessFull)) {
                     e.Result = new HASPException("Není dostupný hardwarový klíč HASP.\r\nVýpočet byl ukončen a výsledky nejsou kompletní!");
                     return;
                 }

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using C2Extenders;
 
 using GALMEZA.Library;
-using GALMEZA.Symos97.Base.Calculator;
 using GALMEZA.Symos97.Common;
 using GALMEZA.DBFSupport;
 

@@ -224,7 +224,7 @@ namespace GALMEZA.Symos97.Base
         /// </summary>
         internal void SetAyAndAz(ConcentrationCalculateModeEnum concentrationCalculateMode)
         {
-            if (concentrationCalculateMode == ConcentrationCalculateModeEnum.d1)
+            if (concentrationCalculateMode == ConcentrationCalculateModeEnum.OneHour)
             {
                 this.m_Ay = this.m_Ay1h;
                 this.m_Az = this.m_Az1h;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using Symos97Common;
 
 namespace GALMEZA.Symos97.GUI
 {

@@ -8,10 +8,8 @@ using System.Windows.Forms;
 using GALMEZA.Library;
 using GALMEZA.Symos97.Base;
 using C1.Win.C1FlexGrid;
-using C2.Entenders.Utils;
 using GALMEZA.Symos97.Common;
 using C1.Win.C1Chart;
-using C1.Win.C1Report;
 
 #endregion
 

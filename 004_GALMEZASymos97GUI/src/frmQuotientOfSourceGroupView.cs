@@ -5,7 +5,6 @@ using GALMEZA;
 using GALMEZA.Forms;
 using GALMEZA.Symos97.Base;
 using GALMEZA.Symos97; 
-using Symos97Common;
 
 namespace GALMEZA.Symos97.GUI
 {

@@ -1,4 +1,3 @@
-using GALMEZA.Symos97.Library;
 using System.ComponentModel;
 using System.Drawing;
 using System.Resources;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
 using C2Extenders;
-using Symos97Common;
 
 using GALMEZA.Symos97.Base;
 

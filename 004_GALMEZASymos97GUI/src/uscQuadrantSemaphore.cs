@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GALMEZA.Library.MyGeo;
+using static GALMEZA.Library.MyGeo;
 
 namespace GALMEZA.Symos97.GUI {
     public partial class uscQuadrantSemaphore : UserControl {

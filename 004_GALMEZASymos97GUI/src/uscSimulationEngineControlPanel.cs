@@ -522,7 +522,7 @@ namespace GALMEZA.Symos97.GUI
         {
             // The trial-version notice is shown whenever simulation permission is missing.
             // Clicking the notice or changing visibility repeats the check.
-            labDemo.Visible = !LicenceManager.IsPermission(LicenceManager.ProcessTypeEnum.Simulation, true);
+            labDemo.Visible = !LicenceManager.IsPermission(LicenceManager.ProcessTypeEnum.SimulationProcessFull, true);
         }
         #endregion
 	}	

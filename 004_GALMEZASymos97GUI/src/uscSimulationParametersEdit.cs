@@ -239,8 +239,8 @@ namespace GALMEZA.Symos97.GUI
 				texSegmentStep.Value = m_SimulationParameters.SegmentStep;
 				texWindRoseAngularRotation.Value = m_SimulationParameters.WindRoseAngularRotation;
 				// If the stored mode is neither of these two values, both buttons stay unchecked.
-				radBySquare.Checked = m_SimulationParameters.AltitudeAssesmentMode == AltitudeAssesmentModeEnum.SquareMean;
-				radByInterpolation.Checked = m_SimulationParameters.AltitudeAssesmentMode == AltitudeAssesmentModeEnum.BilinearInterpolation;
+				radBySquare.Checked = m_SimulationParameters.AltitudeAssesmentMode == AltitudeAssesmentModeEnum.BySquare;
+				radByInterpolation.Checked = m_SimulationParameters.AltitudeAssesmentMode == AltitudeAssesmentModeEnum.ByInterpolation;
 				cheCalculationInFreeAtmosphere.Checked = m_SimulationParameters.CalculationInFreeAtmosphere;
 				cheCalculationQuotientOfPollutionSourceGroup.Checked = m_SimulationParameters.CalculationQuotientOfPollutionSourceGroup;
 			}
@@ -330,9 +330,9 @@ namespace GALMEZA.Symos97.GUI
 				// Both radio buttons raise this event on one switch, and either call stores the
 				// same mode.
 				if (radBySquare.Checked)
-					m_SimulationParameters.AltitudeAssesmentMode = AltitudeAssesmentModeEnum.SquareMean;
+					m_SimulationParameters.AltitudeAssesmentMode = AltitudeAssesmentModeEnum.BySquare;
 				else
-					m_SimulationParameters.AltitudeAssesmentMode = AltitudeAssesmentModeEnum.BilinearInterpolation;
+					m_SimulationParameters.AltitudeAssesmentMode = AltitudeAssesmentModeEnum.ByInterpolation;
 			} 
 			else 
 			{

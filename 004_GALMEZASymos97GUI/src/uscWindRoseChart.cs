@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using GALMEZA.Symos97.Base;
-using Symos97Common;
 
 namespace GALMEZA.Symos97.GUI
 {
