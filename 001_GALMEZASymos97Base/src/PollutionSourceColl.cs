@@ -356,7 +356,8 @@ namespace GALMEZA.Symos97.Base
 				if (isCompress)
 				{
 					C1ZStreamWriter zip = new C1ZStreamWriter(fs1);
-					doc.Save(zip);			
+					doc.Save(zip);
+					zip.Close();
 				}
 				else
 				{

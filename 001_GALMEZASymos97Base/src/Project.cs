@@ -373,10 +373,10 @@ namespace GALMEZA.Symos97.Base
             FileStream fsWrite = new FileStream(fileName, FileMode.Create);
             if (isCompress)
             {
-                // The compressing writer is never closed or flushed here; only the underlying file
-                // stream is closed.
+                // The compressing writer is closed so that it writes the end of the compressed data.
                 C1ZStreamWriter zsWrite = new C1ZStreamWriter(fsWrite);
                 docSaveFile.Save(zsWrite);
+                zsWrite.Close();
 
             }
             else

@@ -180,6 +180,7 @@ namespace GALMEZA.Symos97.Base {
             if (isCompress) {
                 C1ZStreamWriter zip = new C1ZStreamWriter(fs);
                 xmlDocument.Save(zip);
+                zip.Close();
             }
             else {
                 xmlDocument.Save(fs);

@@ -240,6 +240,7 @@ namespace GALMEZA.Exporting
             Add(new DataTableXMLExporter());
             Add(new DataTablePDFPortraitExporter());
             Add(new DataTablePDFLandscapeExporter());
+            Add(new DataTableCSVExporter());
         }
 
         /// <summary>
