@@ -68,9 +68,14 @@ namespace GALMEZA.DBFSupport
             if (dataValue != DBNull.Value)
             {
                 double number = Convert.ToDouble(dataValue, CultureInfo.InvariantCulture);
-                // The value itself is formatted (not the double), so a float keeps its own digits.
                 if (!double.IsNaN(number) && !double.IsInfinity(number))
+                {
+                    // A float goes through its shortest round-trip text, so 0.1f is written as 0.1
+                    // and -1100000.5f keeps all its digits.
+                    if (dataValue is float)
+                        dataValue = decimal.Parse(((float)dataValue).ToString("R", CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture);
                     value = ((IFormattable)dataValue).ToString("F" + m_DecimalSize.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                }
             }
             if (value.Length > ColumnSize)
                 throw new DBFInvalidColumnValueException(ColumnName);
