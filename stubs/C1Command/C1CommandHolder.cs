@@ -21,21 +21,28 @@ namespace C1.Win.C1Command
         /// <summary>Příkazy formuláře (i C1CommandMenu a C1ContextMenu).</summary>
         public List<C1Command> Commands { get; } = new List<C1Command>();
 
-        /// <summary>Formulář nebo prvek, v němž platí klávesové zkratky příkazů.</summary>
+        /// <summary>
+        /// Formulář nebo prvek, v němž platí klávesové zkratky příkazů (po dobu, kdy má okno).
+        /// </summary>
         public Control Owner
         {
             get { return m_Owner; }
             set
             {
-                if (m_Owner == null && value != null)
-                    Application.AddMessageFilter(this);
-                else if (m_Owner != null && value == null)
-                    Application.RemoveMessageFilter(this);
                 if (m_Owner != null)
-                    m_Owner.Disposed -= Owner_Disposed;
+                {
+                    m_Owner.HandleCreated -= Owner_HandleCreated;
+                    m_Owner.HandleDestroyed -= Owner_HandleDestroyed;
+                    Application.RemoveMessageFilter(this);
+                }
                 m_Owner = value;
                 if (m_Owner != null)
-                    m_Owner.Disposed += Owner_Disposed;
+                {
+                    m_Owner.HandleCreated += Owner_HandleCreated;
+                    m_Owner.HandleDestroyed += Owner_HandleDestroyed;
+                    if (m_Owner.IsHandleCreated)
+                        Application.AddMessageFilter(this);
+                }
             }
         }
 
@@ -53,7 +60,10 @@ namespace C1.Win.C1Command
         {
         }
 
-        /// <summary>Provede příkaz, jehož zkratka byla stisknuta ve vlastníkovi.</summary>
+        /// <summary>
+        /// Provede příkaz, jehož zkratka byla stisknuta ve vlastníkovi. Příkaz se spustí až z fronty
+        /// zpráv, aby mohl otevírat a zavírat okna (a tím měnit seznam filtrů zpráv).
+        /// </summary>
         public bool PreFilterMessage(ref Message m)
         {
             if ((m.Msg != WM_KEYDOWN && m.Msg != WM_SYSKEYDOWN) || m_Owner == null || !m_Owner.ContainsFocus)
@@ -63,16 +73,21 @@ namespace C1.Win.C1Command
             {
                 if (command.Shortcut != Shortcut.None && (Keys)command.Shortcut == keys && command.Enabled)
                 {
-                    command.PerformClick();
+                    m_Owner.BeginInvoke(new MethodInvoker(command.PerformClick));
                     return true;
                 }
             }
             return false;
         }
 
-        private void Owner_Disposed(object sender, EventArgs e)
+        private void Owner_HandleCreated(object sender, EventArgs e)
         {
-            Owner = null;
+            Application.AddMessageFilter(this);
+        }
+
+        private void Owner_HandleDestroyed(object sender, EventArgs e)
+        {
+            Application.RemoveMessageFilter(this);
         }
 
         protected override void Dispose(bool disposing)
