@@ -68,6 +68,10 @@ namespace GALMEZA.Symos97.GUI
 			col.Format = "0.00";
 			col.AllowEditing = false;
 
+			// Prázdné místo gridů v barvě okna
+			lisItemColl.Styles.EmptyArea.BackColor = System.Drawing.SystemColors.Window;
+			lisData.Styles.EmptyArea.BackColor = System.Drawing.SystemColors.Window;
+
 			RefreshData();
 		}
 
