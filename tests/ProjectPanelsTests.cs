@@ -1,0 +1,86 @@
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using GALMEZA.Symos97.Base;
+using GALMEZA.Symos97.GUI;
+using Xunit;
+
+namespace SYMOS97.Tests
+{
+	/// <summary>
+	/// Panely "Popis projektu" (job 4), "Výškopisy" (job 5) a "Skupiny zdrojů" (job 9)
+	/// </summary>
+	public class ProjectPanelsTests
+	{
+		private static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+		}
+
+		[Fact]
+		public void DescriptionEditedInPanelLandsInProject()
+		{
+			Project project = new Project();
+			using (uscProjectDescriptionEdit panel = new uscProjectDescriptionEdit())
+			{
+				panel.Project = project;
+				Assert.False(project.IsChanged);
+				((TextBox)panel.Controls.Find("txtName", true)[0]).Text = "Teplárna Jih";
+				((TextBox)panel.Controls.Find("txtAuthor", true)[0]).Text = "J. Novák";
+				((ComboBox)panel.Controls.Find("cboSystemOfCoordinates", true)[0]).SelectedIndex = 1;
+
+				Assert.Equal("Teplárna Jih", project.ProjectDescription.Name);
+				Assert.Equal("J. Novák", project.ProjectDescription.Author);
+				Assert.Equal("JTSK", project.ProjectDescription.SystemOfCoordinates.Name);
+				Assert.True(project.IsChanged);
+			}
+		}
+
+		[Fact]
+		public void GroupAddedAndRenamedThroughPanel()
+		{
+			Project project = new Project();
+			PollutionSourceGroup changed = null;
+			project.OnPollutionSourceGroupChanged += (sender, group) => changed = group;
+			using (uscPollutionSourceGroupCollEdit panel = new uscPollutionSourceGroupCollEdit())
+			{
+				panel.Project = project;
+				((C1.Win.C1Command.C1Command)Field(panel, "PollutionSourceGroupAdd")).PerformClick();
+				Assert.Equal(1, project.PollutionSourceGroupColl.Count);
+				PollutionSourceGroup group = project.PollutionSourceGroupColl[0];
+				Assert.Same(group, changed);
+
+				// Přejmenování v seznamu: editace buňky popisu a AfterEdit
+				C1FlexGrid grid = (C1FlexGrid)Field(panel, "lisItemColl");
+				int col = grid.Cols["description"].Index;
+				grid[grid.Row, col] = "Kotelny";
+				panel.GetType().GetMethod("lisItemColl_AfterEdit", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(panel, new object[] { grid, new RowColEventArgs(grid.Row, col) });
+				Assert.Equal("Kotelny", group.Description);
+				Assert.Same(group, project.PollutionSourceGroupColl[group.Id]);
+			}
+		}
+
+		[Fact]
+		public void EsriGridImportedThroughPanelGivesAltitudes()
+		{
+			string file = Path.Combine(TestProject.NewFolder(), "teren.asc");
+			File.WriteAllText(file, "ncols 3\nnrows 2\nxllcorner 100\nyllcorner 200\ncellsize 10\nNODATA_value -9999\n"
+				+ "301 302 303\n401 402 403\n");
+			Project project = new Project();
+			using (uscHypsographyCollEdit panel = new uscHypsographyCollEdit())
+			{
+				panel.Project = project;
+				HypsographyBase item = panel.Import(file);
+
+				HypsographyInternal hypsography = Assert.IsType<HypsographyInternal>(item);
+				Assert.Same(hypsography, project.HypsographyBaseColl[0]);
+				Assert.Equal(303f, hypsography.GetAltitude(new PointF(125, 215)));	// horní řádek, 3. sloupec
+				Assert.Equal(401f, hypsography.GetAltitude(new PointF(105, 205)));	// dolní řádek, 1. sloupec
+				Assert.True(project.IsChanged);
+			}
+		}
+	}
+}
