@@ -1,20 +1,44 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
-using GALMEZA.Symos97.Base;
 
 namespace GALMEZA.Symos97.GUI
 {
 	/// <summary>
-	/// (rozpracováno)
+	/// Nastavení vzhledu okna mapy: průhlednost aktivního a neaktivního okna v %.
+	/// Změna pole se hned ukáže na okně mapy; do MapSettings se hodnoty zapíší jen po OK.
 	/// </summary>
 	public class frmMapSettings : Form
 	{
+		private frmReferencePointMap m_Map;
+		private MapSettings m_MapSettings;
+		/// <summary>
+		/// Průhlednost okna mapy před otevřením dialogu (vrací se po Storno)
+		/// </summary>
+		private double m_OriginalOpacity;
+
+		private System.Windows.Forms.Label labActivateOpacity;
+		private C1.Win.C1Input.C1NumericEdit texActivateOpacity;
+		private System.Windows.Forms.Label labDeactivateOpacity;
+		private C1.Win.C1Input.C1NumericEdit texDeactivateOpacity;
+		private System.Windows.Forms.Button butOk;
+		private System.Windows.Forms.Button butCancel;
 		private System.ComponentModel.IContainer components = null;
 
+		/// <summary>
+		/// Konstruktor
+		/// </summary>
+		/// <param name="map">Okno mapy pro náhled průhlednosti</param>
+		/// <param name="mapSettings">Upravované nastavení</param>
 		public frmMapSettings(frmReferencePointMap map, MapSettings mapSettings)
 		{
 			InitializeComponent();
+			m_Map = map;
+			m_MapSettings = mapSettings;
+			m_OriginalOpacity = map.Opacity;
+			texActivateOpacity.Value = Math.Round(mapSettings.ActivateOpacity * 100);
+			texDeactivateOpacity.Value = Math.Round(mapSettings.DeactivateOpacity * 100);
+			texActivateOpacity.ValueChanged += new EventHandler(texOpacity_ValueChanged);
+			texDeactivateOpacity.ValueChanged += new EventHandler(texOpacity_ValueChanged);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -24,9 +48,130 @@ namespace GALMEZA.Symos97.GUI
 			base.Dispose(disposing);
 		}
 
+		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
-			this.components = new System.ComponentModel.Container();
+			this.labActivateOpacity = new System.Windows.Forms.Label();
+			this.texActivateOpacity = new C1.Win.C1Input.C1NumericEdit();
+			this.labDeactivateOpacity = new System.Windows.Forms.Label();
+			this.texDeactivateOpacity = new C1.Win.C1Input.C1NumericEdit();
+			this.butOk = new System.Windows.Forms.Button();
+			this.butCancel = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// labActivateOpacity
+			// 
+			this.labActivateOpacity.Location = new System.Drawing.Point(12, 15);
+			this.labActivateOpacity.Name = "labActivateOpacity";
+			this.labActivateOpacity.Size = new System.Drawing.Size(190, 20);
+			this.labActivateOpacity.Text = "Neprůhlednost aktivního okna [%]:";
+			// 
+			// texActivateOpacity
+			// 
+			this.texActivateOpacity.DataType = typeof(int);
+			this.texActivateOpacity.FormatType = C1.Win.C1Input.FormatTypeEnum.RegularInteger;
+			this.texActivateOpacity.Location = new System.Drawing.Point(208, 12);
+			this.texActivateOpacity.Name = "texActivateOpacity";
+			this.texActivateOpacity.PostValidation.AllowDbNull = false;
+			this.texActivateOpacity.PostValidation.Intervals.Add(new C1.Win.C1Input.ValueInterval(10, 100, true, true));
+			this.texActivateOpacity.Size = new System.Drawing.Size(60, 20);
+			this.texActivateOpacity.TabIndex = 1;
+			this.texActivateOpacity.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			this.texActivateOpacity.VisibleButtons = C1.Win.C1Input.DropDownControlButtonFlags.UpDown;
+			// 
+			// labDeactivateOpacity
+			// 
+			this.labDeactivateOpacity.Location = new System.Drawing.Point(12, 44);
+			this.labDeactivateOpacity.Name = "labDeactivateOpacity";
+			this.labDeactivateOpacity.Size = new System.Drawing.Size(190, 20);
+			this.labDeactivateOpacity.Text = "Neprůhlednost neaktivního okna [%]:";
+			// 
+			// texDeactivateOpacity
+			// 
+			this.texDeactivateOpacity.DataType = typeof(int);
+			this.texDeactivateOpacity.FormatType = C1.Win.C1Input.FormatTypeEnum.RegularInteger;
+			this.texDeactivateOpacity.Location = new System.Drawing.Point(208, 41);
+			this.texDeactivateOpacity.Name = "texDeactivateOpacity";
+			this.texDeactivateOpacity.PostValidation.AllowDbNull = false;
+			this.texDeactivateOpacity.PostValidation.Intervals.Add(new C1.Win.C1Input.ValueInterval(10, 100, true, true));
+			this.texDeactivateOpacity.Size = new System.Drawing.Size(60, 20);
+			this.texDeactivateOpacity.TabIndex = 3;
+			this.texDeactivateOpacity.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			this.texDeactivateOpacity.VisibleButtons = C1.Win.C1Input.DropDownControlButtonFlags.UpDown;
+			// 
+			// butOk
+			// 
+			this.butOk.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.butOk.Location = new System.Drawing.Point(118, 78);
+			this.butOk.Name = "butOk";
+			this.butOk.Size = new System.Drawing.Size(72, 24);
+			this.butOk.TabIndex = 4;
+			this.butOk.Text = "OK";
+			this.butOk.Click += new System.EventHandler(this.butOk_Click);
+			// 
+			// butCancel
+			// 
+			this.butCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.butCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.butCancel.Location = new System.Drawing.Point(196, 78);
+			this.butCancel.Name = "butCancel";
+			this.butCancel.Size = new System.Drawing.Size(72, 24);
+			this.butCancel.TabIndex = 5;
+			this.butCancel.Text = "Storno";
+			// 
+			// frmMapSettings
+			// 
+			this.AcceptButton = this.butOk;
+			this.CancelButton = this.butCancel;
+			this.ClientSize = new System.Drawing.Size(282, 114);
+			this.Controls.Add(this.labActivateOpacity);
+			this.Controls.Add(this.texActivateOpacity);
+			this.Controls.Add(this.labDeactivateOpacity);
+			this.Controls.Add(this.texDeactivateOpacity);
+			this.Controls.Add(this.butOk);
+			this.Controls.Add(this.butCancel);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "frmMapSettings";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.Text = "Nastavení mapy";
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmMapSettings_FormClosed);
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+		#endregion
+
+		/// <summary>
+		/// Náhled: okno mapy dostane průhlednost právě měněného pole
+		/// </summary>
+		private void texOpacity_ValueChanged(object sender, EventArgs e)
+		{
+			object value = ((C1.Win.C1Input.C1NumericEdit)sender).Value;
+			if (value != null)
+				m_Map.Opacity = Math.Min(Math.Max(Convert.ToDouble(value), 10), 100) / 100;
+		}
+
+		/// <summary>
+		/// Stisk OK: zapíše průhlednosti do nastavení
+		/// </summary>
+		private void butOk_Click(object sender, EventArgs e)
+		{
+			if (texActivateOpacity.Value != null)
+				m_MapSettings.ActivateOpacity = Convert.ToDouble(texActivateOpacity.Value) / 100;
+			if (texDeactivateOpacity.Value != null)
+				m_MapSettings.DeactivateOpacity = Convert.ToDouble(texDeactivateOpacity.Value) / 100;
+			DialogResult = DialogResult.OK;
+		}
+
+		/// <summary>
+		/// Po Storno vrátí oknu mapy původní průhlednost
+		/// </summary>
+		private void frmMapSettings_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			if (DialogResult != DialogResult.OK)
+				m_Map.Opacity = m_OriginalOpacity;
 		}
 	}
 }

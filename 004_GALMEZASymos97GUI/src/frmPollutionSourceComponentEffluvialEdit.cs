@@ -1,32 +1,22 @@
 using System;
-using System.Collections.Generic;
-using System.Windows.Forms;
 using GALMEZA.Symos97.Base;
 
 namespace GALMEZA.Symos97.GUI
 {
 	/// <summary>
-	/// (rozpracováno)
+	/// Editace emise pachové veličiny ze zdroje: emitované množství (nemá další údaje, vše dělá
+	/// formulář plynné emise). Emise se mění jen při OK.
 	/// </summary>
-	public class frmPollutionSourceComponentEffluvialEdit : Form
+	public class frmPollutionSourceComponentEffluvialEdit : frmPollutionSourceComponentGasEdit
 	{
-		private System.ComponentModel.IContainer components = null;
-
+		/// <summary>
+		/// Konstruktor pro editaci emise pachové veličiny.
+		/// </summary>
+		/// <param name="project">projekt</param>
+		/// <param name="pollutionSourceWithComponent">editovaná emise (zdroj a veličina)</param>
 		public frmPollutionSourceComponentEffluvialEdit(Project project, PollutionSourceWithComponentEffluvial pollutionSourceWithComponent)
+			: base(project, pollutionSourceWithComponent)
 		{
-			InitializeComponent();
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-				components.Dispose();
-			base.Dispose(disposing);
-		}
-
-		private void InitializeComponent()
-		{
-			this.components = new System.ComponentModel.Container();
 		}
 	}
 }
