@@ -17,6 +17,8 @@ namespace SYMOS97.Tests
         /// </summary>
         internal static object Run(SimulationEngine_Base engine, Project project, out int progressReports)
         {
+            // The worker's events go to the thread pool, not to a form's message loop that no test runs.
+            SynchronizationContext.SetSynchronizationContext(null);
             SYMOSBackgroudWorker worker = new SYMOSBackgroudWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
             engine.IsRecalculateTDZ = true;
             engine.Project = project;

@@ -32,6 +32,7 @@ namespace GALMEZA.Symos97.GUI
 		private System.Windows.Forms.Label labConcentrations;
 		private C1.Win.C1Input.C1TextBox texConcentrations;
 		private System.Windows.Forms.Label labConcentrationsUnit;
+		private System.Windows.Forms.Panel pnlButtons;
 		private System.Windows.Forms.Button butOk;
 		private System.Windows.Forms.Button butCancel;
 		private GALMEZA.Forms.RealPosition realPosition1;
@@ -113,6 +114,7 @@ namespace GALMEZA.Symos97.GUI
 			this.labConcentrations = new System.Windows.Forms.Label();
 			this.texConcentrations = new C1.Win.C1Input.C1TextBox();
 			this.labConcentrationsUnit = new System.Windows.Forms.Label();
+			this.pnlButtons = new System.Windows.Forms.Panel();
 			this.butOk = new System.Windows.Forms.Button();
 			this.butCancel = new System.Windows.Forms.Button();
 			this.realPosition1 = new GALMEZA.Forms.RealPosition(this.components);
@@ -121,6 +123,7 @@ namespace GALMEZA.Symos97.GUI
 			((System.ComponentModel.ISupportInitialize)(this.texName)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.texWindRoseStep)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.texConcentrations)).BeginInit();
+			this.pnlButtons.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// groGeneral
@@ -250,24 +253,34 @@ namespace GALMEZA.Symos97.GUI
 			this.labConcentrationsUnit.TabIndex = 12;
 			this.labConcentrationsUnit.Text = "ug/m3";
 			// 
+			// pnlButtons
+			// 
+			this.pnlButtons.Controls.Add(this.butOk);
+			this.pnlButtons.Controls.Add(this.butCancel);
+			this.pnlButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.pnlButtons.Location = new System.Drawing.Point(0, 216);
+			this.pnlButtons.Name = "pnlButtons";
+			this.pnlButtons.Size = new System.Drawing.Size(392, 40);
+			this.pnlButtons.TabIndex = 9;
+			// 
 			// butOk
 			// 
-			this.butOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.butOk.Location = new System.Drawing.Point(232, 224);
+			this.butOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.butOk.Location = new System.Drawing.Point(232, 8);
 			this.butOk.Name = "butOk";
 			this.butOk.Size = new System.Drawing.Size(72, 24);
-			this.butOk.TabIndex = 1;
+			this.butOk.TabIndex = 0;
 			this.butOk.Text = "&OK";
 			this.butOk.Click += new System.EventHandler(this.butOk_Click);
 			// 
 			// butCancel
 			// 
-			this.butCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.butCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.butCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.butCancel.Location = new System.Drawing.Point(312, 224);
+			this.butCancel.Location = new System.Drawing.Point(312, 8);
 			this.butCancel.Name = "butCancel";
 			this.butCancel.Size = new System.Drawing.Size(72, 24);
-			this.butCancel.TabIndex = 2;
+			this.butCancel.TabIndex = 1;
 			this.butCancel.Text = "&Storno";
 			// 
 			// frmEmissionComponentEffluvialEdit
@@ -277,8 +290,7 @@ namespace GALMEZA.Symos97.GUI
 			this.CancelButton = this.butCancel;
 			this.ClientSize = new System.Drawing.Size(392, 256);
 			this.Controls.Add(this.groGeneral);
-			this.Controls.Add(this.butOk);
-			this.Controls.Add(this.butCancel);
+			this.Controls.Add(this.pnlButtons);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
@@ -293,6 +305,7 @@ namespace GALMEZA.Symos97.GUI
 			((System.ComponentModel.ISupportInitialize)(this.texName)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.texWindRoseStep)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.texConcentrations)).EndInit();
+			this.pnlButtons.ResumeLayout(false);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

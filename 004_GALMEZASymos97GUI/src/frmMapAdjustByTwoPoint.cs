@@ -168,17 +168,17 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			this.labInfo.Location = new System.Drawing.Point(8, 8);
 			this.labInfo.Name = "labInfo";
-			this.labInfo.Size = new System.Drawing.Size(384, 32);
+			this.labInfo.Size = new System.Drawing.Size(384, 48);
 			this.labInfo.Text = "Zvolte bod, klepněte na jeho polohu v mapě a zadejte jeho skutečné souřadnice. " +
 				"Body nesmí ležet na společné svislé ani vodorovné přímce.";
 			// 
 			// labX, labY
 			// 
-			this.labX.Location = new System.Drawing.Point(184, 44);
+			this.labX.Location = new System.Drawing.Point(184, 60);
 			this.labX.Name = "labX";
 			this.labX.Size = new System.Drawing.Size(96, 16);
 			this.labX.Text = "X:";
-			this.labY.Location = new System.Drawing.Point(288, 44);
+			this.labY.Location = new System.Drawing.Point(288, 60);
 			this.labY.Name = "labY";
 			this.labY.Size = new System.Drawing.Size(96, 16);
 			this.labY.Text = "Y:";
@@ -186,17 +186,17 @@ namespace GALMEZA.Symos97.GUI
 			// radPoint1, labPixel1, texX1, texY1
 			// 
 			this.radPoint1.Checked = true;
-			this.radPoint1.Location = new System.Drawing.Point(8, 64);
+			this.radPoint1.Location = new System.Drawing.Point(8, 80);
 			this.radPoint1.Name = "radPoint1";
 			this.radPoint1.Size = new System.Drawing.Size(64, 20);
 			this.radPoint1.TabIndex = 0;
 			this.radPoint1.TabStop = true;
 			this.radPoint1.Text = "Bod &1";
-			this.labPixel1.Location = new System.Drawing.Point(72, 67);
+			this.labPixel1.Location = new System.Drawing.Point(72, 83);
 			this.labPixel1.Name = "labPixel1";
 			this.labPixel1.Size = new System.Drawing.Size(104, 16);
 			this.texX1.DataType = typeof(double);
-			this.texX1.Location = new System.Drawing.Point(184, 64);
+			this.texX1.Location = new System.Drawing.Point(184, 80);
 			this.texX1.Name = "texX1";
 			this.texX1.Size = new System.Drawing.Size(96, 20);
 			this.texX1.TabIndex = 1;
@@ -204,7 +204,7 @@ namespace GALMEZA.Symos97.GUI
 			this.texX1.Value = 0;
 			this.texX1.ValueChanged += new System.EventHandler(this.someValue_Changed);
 			this.texY1.DataType = typeof(double);
-			this.texY1.Location = new System.Drawing.Point(288, 64);
+			this.texY1.Location = new System.Drawing.Point(288, 80);
 			this.texY1.Name = "texY1";
 			this.texY1.Size = new System.Drawing.Size(96, 20);
 			this.texY1.TabIndex = 2;
@@ -214,16 +214,16 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// radPoint2, labPixel2, texX2, texY2
 			// 
-			this.radPoint2.Location = new System.Drawing.Point(8, 92);
+			this.radPoint2.Location = new System.Drawing.Point(8, 108);
 			this.radPoint2.Name = "radPoint2";
 			this.radPoint2.Size = new System.Drawing.Size(64, 20);
 			this.radPoint2.TabIndex = 3;
 			this.radPoint2.Text = "Bod &2";
-			this.labPixel2.Location = new System.Drawing.Point(72, 95);
+			this.labPixel2.Location = new System.Drawing.Point(72, 111);
 			this.labPixel2.Name = "labPixel2";
 			this.labPixel2.Size = new System.Drawing.Size(104, 16);
 			this.texX2.DataType = typeof(double);
-			this.texX2.Location = new System.Drawing.Point(184, 92);
+			this.texX2.Location = new System.Drawing.Point(184, 108);
 			this.texX2.Name = "texX2";
 			this.texX2.Size = new System.Drawing.Size(96, 20);
 			this.texX2.TabIndex = 4;
@@ -231,7 +231,7 @@ namespace GALMEZA.Symos97.GUI
 			this.texX2.Value = 0;
 			this.texX2.ValueChanged += new System.EventHandler(this.someValue_Changed);
 			this.texY2.DataType = typeof(double);
-			this.texY2.Location = new System.Drawing.Point(288, 92);
+			this.texY2.Location = new System.Drawing.Point(288, 108);
 			this.texY2.Name = "texY2";
 			this.texY2.Size = new System.Drawing.Size(96, 20);
 			this.texY2.TabIndex = 5;
@@ -241,7 +241,7 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// butOk
 			// 
-			this.butOk.Location = new System.Drawing.Point(232, 124);
+			this.butOk.Location = new System.Drawing.Point(232, 140);
 			this.butOk.Name = "butOk";
 			this.butOk.Size = new System.Drawing.Size(72, 24);
 			this.butOk.TabIndex = 6;
@@ -250,7 +250,7 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// butCancel
 			// 
-			this.butCancel.Location = new System.Drawing.Point(312, 124);
+			this.butCancel.Location = new System.Drawing.Point(312, 140);
 			this.butCancel.Name = "butCancel";
 			this.butCancel.Size = new System.Drawing.Size(72, 24);
 			this.butCancel.TabIndex = 7;
@@ -259,7 +259,7 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// frmMapAdjustByTwoPoint
 			// 
-			this.ClientSize = new System.Drawing.Size(392, 156);
+			this.ClientSize = new System.Drawing.Size(392, 172);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] { this.labInfo, this.labX, this.labY,
 				this.radPoint1, this.labPixel1, this.texX1, this.texY1, this.radPoint2, this.labPixel2, this.texX2, this.texY2,
 				this.butOk, this.butCancel });

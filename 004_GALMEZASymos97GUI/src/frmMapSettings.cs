@@ -63,14 +63,14 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			this.labActivateOpacity.Location = new System.Drawing.Point(12, 15);
 			this.labActivateOpacity.Name = "labActivateOpacity";
-			this.labActivateOpacity.Size = new System.Drawing.Size(190, 20);
+			this.labActivateOpacity.Size = new System.Drawing.Size(220, 20);
 			this.labActivateOpacity.Text = "Neprůhlednost aktivního okna [%]:";
 			// 
 			// texActivateOpacity
 			// 
 			this.texActivateOpacity.DataType = typeof(int);
 			this.texActivateOpacity.FormatType = C1.Win.C1Input.FormatTypeEnum.RegularInteger;
-			this.texActivateOpacity.Location = new System.Drawing.Point(208, 12);
+			this.texActivateOpacity.Location = new System.Drawing.Point(238, 12);
 			this.texActivateOpacity.Name = "texActivateOpacity";
 			this.texActivateOpacity.PostValidation.AllowDbNull = false;
 			this.texActivateOpacity.PostValidation.Intervals.Add(new C1.Win.C1Input.ValueInterval(10, 100, true, true));
@@ -83,14 +83,14 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			this.labDeactivateOpacity.Location = new System.Drawing.Point(12, 44);
 			this.labDeactivateOpacity.Name = "labDeactivateOpacity";
-			this.labDeactivateOpacity.Size = new System.Drawing.Size(190, 20);
+			this.labDeactivateOpacity.Size = new System.Drawing.Size(220, 20);
 			this.labDeactivateOpacity.Text = "Neprůhlednost neaktivního okna [%]:";
 			// 
 			// texDeactivateOpacity
 			// 
 			this.texDeactivateOpacity.DataType = typeof(int);
 			this.texDeactivateOpacity.FormatType = C1.Win.C1Input.FormatTypeEnum.RegularInteger;
-			this.texDeactivateOpacity.Location = new System.Drawing.Point(208, 41);
+			this.texDeactivateOpacity.Location = new System.Drawing.Point(238, 41);
 			this.texDeactivateOpacity.Name = "texDeactivateOpacity";
 			this.texDeactivateOpacity.PostValidation.AllowDbNull = false;
 			this.texDeactivateOpacity.PostValidation.Intervals.Add(new C1.Win.C1Input.ValueInterval(10, 100, true, true));
@@ -102,7 +102,7 @@ namespace GALMEZA.Symos97.GUI
 			// butOk
 			// 
 			this.butOk.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.butOk.Location = new System.Drawing.Point(118, 78);
+			this.butOk.Location = new System.Drawing.Point(148, 78);
 			this.butOk.Name = "butOk";
 			this.butOk.Size = new System.Drawing.Size(72, 24);
 			this.butOk.TabIndex = 4;
@@ -113,7 +113,7 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			this.butCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.butCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.butCancel.Location = new System.Drawing.Point(196, 78);
+			this.butCancel.Location = new System.Drawing.Point(226, 78);
 			this.butCancel.Name = "butCancel";
 			this.butCancel.Size = new System.Drawing.Size(72, 24);
 			this.butCancel.TabIndex = 5;
@@ -123,7 +123,7 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			this.AcceptButton = this.butOk;
 			this.CancelButton = this.butCancel;
-			this.ClientSize = new System.Drawing.Size(282, 114);
+			this.ClientSize = new System.Drawing.Size(310, 114);
 			this.Controls.Add(this.labActivateOpacity);
 			this.Controls.Add(this.texActivateOpacity);
 			this.Controls.Add(this.labDeactivateOpacity);

@@ -26,6 +26,7 @@ namespace GALMEZA.Symos97.GUI
 		private System.Windows.Forms.Label labQuantity;
 		private C1.Win.C1Input.C1NumericEdit texQuantity;
 		private System.Windows.Forms.Label labQuantityUnit;
+		private System.Windows.Forms.Panel pnlButtons;
 		private System.Windows.Forms.Button butOk;
 		private System.Windows.Forms.Button butCancel;
 		private GALMEZA.Forms.RealPosition realPosition1;
@@ -94,11 +95,13 @@ namespace GALMEZA.Symos97.GUI
 			this.labQuantity = new System.Windows.Forms.Label();
 			this.texQuantity = new C1.Win.C1Input.C1NumericEdit();
 			this.labQuantityUnit = new System.Windows.Forms.Label();
+			this.pnlButtons = new System.Windows.Forms.Panel();
 			this.butOk = new System.Windows.Forms.Button();
 			this.butCancel = new System.Windows.Forms.Button();
 			this.realPosition1 = new GALMEZA.Forms.RealPosition(this.components);
 			this.groEmission.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.texQuantity)).BeginInit();
+			this.pnlButtons.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// groEmission
@@ -173,24 +176,34 @@ namespace GALMEZA.Symos97.GUI
 			this.labQuantityUnit.Name = "labQuantityUnit";
 			this.labQuantityUnit.TabIndex = 6;
 			// 
+			// pnlButtons
+			// 
+			this.pnlButtons.Controls.Add(this.butOk);
+			this.pnlButtons.Controls.Add(this.butCancel);
+			this.pnlButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.pnlButtons.Location = new System.Drawing.Point(0, 112);
+			this.pnlButtons.Name = "pnlButtons";
+			this.pnlButtons.Size = new System.Drawing.Size(392, 40);
+			this.pnlButtons.TabIndex = 9;
+			// 
 			// butOk
 			// 
-			this.butOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.butOk.Location = new System.Drawing.Point(232, 120);
+			this.butOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.butOk.Location = new System.Drawing.Point(232, 8);
 			this.butOk.Name = "butOk";
 			this.butOk.Size = new System.Drawing.Size(72, 24);
-			this.butOk.TabIndex = 1;
+			this.butOk.TabIndex = 0;
 			this.butOk.Text = "&OK";
 			this.butOk.Click += new System.EventHandler(this.butOk_Click);
 			// 
 			// butCancel
 			// 
-			this.butCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.butCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.butCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.butCancel.Location = new System.Drawing.Point(312, 120);
+			this.butCancel.Location = new System.Drawing.Point(312, 8);
 			this.butCancel.Name = "butCancel";
 			this.butCancel.Size = new System.Drawing.Size(72, 24);
-			this.butCancel.TabIndex = 2;
+			this.butCancel.TabIndex = 1;
 			this.butCancel.Text = "&Storno";
 			// 
 			// frmPollutionSourceComponentGasEdit
@@ -200,8 +213,7 @@ namespace GALMEZA.Symos97.GUI
 			this.CancelButton = this.butCancel;
 			this.ClientSize = new System.Drawing.Size(392, 152);
 			this.Controls.Add(this.groEmission);
-			this.Controls.Add(this.butOk);
-			this.Controls.Add(this.butCancel);
+			this.Controls.Add(this.pnlButtons);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
@@ -213,6 +225,7 @@ namespace GALMEZA.Symos97.GUI
 			this.groEmission.ResumeLayout(false);
 			this.groEmission.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.texQuantity)).EndInit();
+			this.pnlButtons.ResumeLayout(false);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

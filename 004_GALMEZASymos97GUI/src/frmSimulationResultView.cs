@@ -271,6 +271,7 @@ namespace GALMEZA.Symos97.GUI
 			this.texParameters.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			this.texParameters.Size = new System.Drawing.Size(624, 112);
 			this.texParameters.TabIndex = 0;
+			this.texParameters.TabStop = false;
 			// 
 			// labItemColl
 			// 

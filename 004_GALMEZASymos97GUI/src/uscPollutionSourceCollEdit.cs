@@ -785,12 +785,12 @@ namespace GALMEZA.Symos97.GUI
 				Panel panValues = new Panel();
 				panValues.AutoScroll = true;
 				panValues.BorderStyle = BorderStyle.Fixed3D;
-				panValues.SetBounds(8, 28, 400, 220);
+				panValues.SetBounds(8, 28, 424, 220);
 				for (int i = 0; i < checks.Length; i++)
 				{
 					checks[i] = new CheckBox();
 					checks[i].Text = m_ChangeItems[2 * i + 1];
-					checks[i].SetBounds(4, 4 + 24 * i, 230, 20);
+					checks[i].SetBounds(4, 4 + 24 * i, 250, 20);
 					if (i < 2)
 					{
 						ComboBox combo = new ComboBox();
@@ -802,7 +802,7 @@ namespace GALMEZA.Symos97.GUI
 					{
 						inputs[i] = new TextBox();
 					}
-					inputs[i].SetBounds(240, 4 + 24 * i, 130, 20);
+					inputs[i].SetBounds(260, 4 + 24 * i, 130, 20);
 					panValues.Controls.Add(checks[i]);
 					panValues.Controls.Add(inputs[i]);
 				}
@@ -811,13 +811,13 @@ namespace GALMEZA.Symos97.GUI
 				{
 					calculatorEdits[i] = new uscNumericCalculatorEdit();
 					calculatorEdits[i].Title = calculatorTitles[i];
-					calculatorEdits[i].Location = new Point(8, 256 + 52 * i);
+					calculatorEdits[i].SetBounds(8, 256 + 52 * i, 424, 48);
 					frm.Controls.Add(calculatorEdits[i]);
 				}
 				Button butOk = new Button();
 				Button butCancel = new Button();
 				butOk.Text = "&OK";
-				butOk.SetBounds(256, 416, 72, 24);
+				butOk.SetBounds(280, 416, 72, 24);
 				butOk.Click += delegate
 				{
 					try
@@ -832,10 +832,10 @@ namespace GALMEZA.Symos97.GUI
 				};
 				butCancel.Text = "&Storno";
 				butCancel.DialogResult = DialogResult.Cancel;
-				butCancel.SetBounds(336, 416, 72, 24);
+				butCancel.SetBounds(360, 416, 72, 24);
 				frm.Controls.AddRange(new Control[] { butOk, butCancel });
 				frm.Text = "Hromadná změna zdrojů znečištění";
-				frm.ClientSize = new Size(416, 448);
+				frm.ClientSize = new Size(440, 448);
 				frm.FormBorderStyle = FormBorderStyle.FixedDialog;
 				frm.MaximizeBox = frm.MinimizeBox = frm.ShowInTaskbar = false;
 				frm.StartPosition = FormStartPosition.CenterParent;

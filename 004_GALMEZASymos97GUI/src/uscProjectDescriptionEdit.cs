@@ -73,6 +73,8 @@ namespace GALMEZA.Symos97.GUI
 			this.txtSystemDescription = new System.Windows.Forms.TextBox();
 			this.txtDescription = new System.Windows.Forms.TextBox();
 			this.SuspendLayout();
+			// Velikost se nastaví před přidáním polí, aby ukotvení vpravo počítalo s konečnou šířkou
+			this.Size = new System.Drawing.Size(496, 344);
 			// 
 			// pole popisu
 			// 
@@ -123,7 +125,6 @@ namespace GALMEZA.Symos97.GUI
 			this.AutoScrollMinSize = new System.Drawing.Size(240, 344);
 			this.Controls.Add(this.txtDescription);
 			this.Name = "uscProjectDescriptionEdit";
-			this.Size = new System.Drawing.Size(496, 344);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

@@ -137,7 +137,7 @@ namespace GALMEZA.Symos97.GUI
 			this.lisReferencePointColl.Name = "lisReferencePointColl";
 			this.lisReferencePointColl.Rows.DefaultSize = 17;
 			this.lisReferencePointColl.SelectionMode = C1.Win.C1FlexGrid.SelectionModeEnum.RowRange;
-			this.lisReferencePointColl.Size = new System.Drawing.Size(520, 210);
+			this.lisReferencePointColl.Size = new System.Drawing.Size(328, 118);
 			this.lisReferencePointColl.TabIndex = 1;
 			this.lisReferencePointColl.AfterEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.lisReferencePointColl_AfterEdit);
 			this.lisReferencePointColl.SelChange += new System.EventHandler(this.lisReferencePointColl_SelChange);
@@ -148,9 +148,9 @@ namespace GALMEZA.Symos97.GUI
 			this.panel2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.panel2.Controls.Add(this.c1ToolBar1);
-			this.panel2.Location = new System.Drawing.Point(8, 237);
+			this.panel2.Location = new System.Drawing.Point(8, 146);
 			this.panel2.Name = "panel2";
-			this.panel2.Size = new System.Drawing.Size(520, 25);
+			this.panel2.Size = new System.Drawing.Size(328, 25);
 			this.panel2.TabIndex = 2;
 			// 
 			// c1ToolBar1
@@ -249,31 +249,31 @@ namespace GALMEZA.Symos97.GUI
 			// groGenerator
 			// 
 			this.groGenerator.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.groGenerator.Location = new System.Drawing.Point(8, 268);
+			this.groGenerator.Location = new System.Drawing.Point(8, 176);
 			this.groGenerator.Name = "groGenerator";
-			this.groGenerator.Size = new System.Drawing.Size(520, 100);
+			this.groGenerator.Size = new System.Drawing.Size(328, 128);
 			this.groGenerator.TabIndex = 3;
 			this.groGenerator.TabStop = false;
 			this.groGenerator.Text = "Parametry generování sítě";
 			AddGeneratorField("Počátek X [m]:", this.texBaseX, typeof(float), 0f, 0, 0);
-			AddGeneratorField("Počátek Y [m]:", this.texBaseY, typeof(float), 0f, 1, 0);
-			AddGeneratorField("Nadm. výška [m]:", this.texAltitude, typeof(float), 0f, 2, 0);
 			AddGeneratorField("Počet v ose X:", this.texCountX, typeof(int), 10, 0, 1);
-			AddGeneratorField("Počet v ose Y:", this.texCountY, typeof(int), 10, 1, 1);
-			AddGeneratorField("Výška nad ter. [m]:", this.texHeightAboveGround, typeof(float), 0f, 2, 1);
 			AddGeneratorField("Krok X [m]:", this.texStepX, typeof(float), 100f, 0, 2);
+			AddGeneratorField("Nadm. výška [m]:", this.texAltitude, typeof(float), 0f, 0, 3);
+			AddGeneratorField("Počátek Y [m]:", this.texBaseY, typeof(float), 0f, 1, 0);
+			AddGeneratorField("Počet v ose Y:", this.texCountY, typeof(int), 10, 1, 1);
 			AddGeneratorField("Krok Y [m]:", this.texStepY, typeof(float), 100f, 1, 2);
+			AddGeneratorField("Výška nad ter. [m]:", this.texHeightAboveGround, typeof(float), 0f, 1, 3);
 			// 
 			// uscReferencePointCollEdit
 			// 
 			this.AutoScroll = true;
-			this.AutoScrollMinSize = new System.Drawing.Size(536, 376);
+			this.AutoScrollMinSize = new System.Drawing.Size(344, 312);
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.lisReferencePointColl);
 			this.Controls.Add(this.panel2);
 			this.Controls.Add(this.groGenerator);
 			this.Name = "uscReferencePointCollEdit";
-			this.Size = new System.Drawing.Size(536, 376);
+			this.Size = new System.Drawing.Size(344, 312);
 			((System.ComponentModel.ISupportInitialize)(this.lisReferencePointColl)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.c1CommandHolder1)).EndInit();
 			this.panel2.ResumeLayout(false);
@@ -283,20 +283,20 @@ namespace GALMEZA.Symos97.GUI
 		}
 
 		/// <summary>
-		/// Popisek a číselné pole parametru generování do mřížky 3 × 3 ve skupině groGenerator
+		/// Popisek a číselné pole parametru generování do mřížky 2 sloupce × 4 řádky ve skupině groGenerator
 		/// </summary>
 		private void AddGeneratorField(string caption, C1NumericEdit field, Type dataType, object value, int col, int row)
 		{
 			Label label = new Label();
-			label.Location = new Point(8 + col * 170, 22 + row * 25);
-			label.Size = new Size(100, 20);
+			label.Location = new Point(8 + col * 160, 22 + row * 25);
+			label.Size = new Size(95, 20);
 			label.Text = caption;
 			field.DataType = dataType;
 			field.Value = value;
-			field.Location = new Point(108 + col * 170, 19 + row * 25);
+			field.Location = new Point(103 + col * 160, 19 + row * 25);
 			field.Size = new Size(60, 20);
 			field.TextAlign = HorizontalAlignment.Right;
-			field.TabIndex = col * 3 + row;
+			field.TabIndex = col * 4 + row;
 			this.groGenerator.Controls.Add(label);
 			this.groGenerator.Controls.Add(field);
 		}
@@ -310,7 +310,9 @@ namespace GALMEZA.Symos97.GUI
 			col.Name = name;
 			col.Caption = caption;
 			col.DataType = dataType;
-			col.Width = 90;
+			// Šířka podle titulku (grid má zatím jen řádek záhlaví), pro souřadnice aspoň 80 bodů
+			lisReferencePointColl.AutoSizeCol(col.Index, 10);
+			col.Width = Math.Max(col.Width, 80);
 		}
 		#endregion
 
