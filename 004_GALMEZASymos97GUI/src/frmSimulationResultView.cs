@@ -54,7 +54,7 @@ namespace GALMEZA.Symos97.GUI
 		/// <summary>
 		/// Naplní parametry výpočtu a tabulku výsledků v referenčních bodech.
 		/// </summary>
-		public void RefreshData()
+		private void RefreshData()
 		{
 			SimulationResult sr = m_SimulationResult;
 			SimulationParameters sp = sr.SimulationParameters;
