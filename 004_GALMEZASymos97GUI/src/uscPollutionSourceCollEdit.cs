@@ -785,7 +785,7 @@ namespace GALMEZA.Symos97.GUI
 				Panel panValues = new Panel();
 				panValues.AutoScroll = true;
 				panValues.BorderStyle = BorderStyle.Fixed3D;
-				panValues.SetBounds(8, 28, 424, 220);
+				panValues.SetBounds(8, 28, 464, 220);
 				for (int i = 0; i < checks.Length; i++)
 				{
 					checks[i] = new CheckBox();
@@ -802,7 +802,7 @@ namespace GALMEZA.Symos97.GUI
 					{
 						inputs[i] = new TextBox();
 					}
-					inputs[i].SetBounds(260, 4 + 24 * i, 130, 20);
+					inputs[i].SetBounds(270, 4 + 24 * i, 160, 20);
 					panValues.Controls.Add(checks[i]);
 					panValues.Controls.Add(inputs[i]);
 				}
@@ -811,13 +811,13 @@ namespace GALMEZA.Symos97.GUI
 				{
 					calculatorEdits[i] = new uscNumericCalculatorEdit();
 					calculatorEdits[i].Title = calculatorTitles[i];
-					calculatorEdits[i].SetBounds(8, 256 + 52 * i, 424, 48);
+					calculatorEdits[i].SetBounds(8, 256 + 52 * i, 464, 48);
 					frm.Controls.Add(calculatorEdits[i]);
 				}
 				Button butOk = new Button();
 				Button butCancel = new Button();
 				butOk.Text = "&OK";
-				butOk.SetBounds(280, 416, 72, 24);
+				butOk.SetBounds(320, 416, 72, 24);
 				butOk.Click += delegate
 				{
 					try
@@ -832,10 +832,10 @@ namespace GALMEZA.Symos97.GUI
 				};
 				butCancel.Text = "&Storno";
 				butCancel.DialogResult = DialogResult.Cancel;
-				butCancel.SetBounds(360, 416, 72, 24);
+				butCancel.SetBounds(400, 416, 72, 24);
 				frm.Controls.AddRange(new Control[] { butOk, butCancel });
 				frm.Text = "Hromadná změna zdrojů znečištění";
-				frm.ClientSize = new Size(440, 448);
+				frm.ClientSize = new Size(480, 448);
 				frm.FormBorderStyle = FormBorderStyle.FixedDialog;
 				frm.MaximizeBox = frm.MinimizeBox = frm.ShowInTaskbar = false;
 				frm.StartPosition = FormStartPosition.CenterParent;
