@@ -63,6 +63,10 @@ namespace SYMOS97.Tests
                 Assert.Contains(Enumerable.Range(1, 3), r => (double)grid[r, grid.Cols["averageConcentration"].Index] > 0);
 
                 view.Show();
+                ((ToolStripMenuItem)typeof(frmSimulationResultView).GetField("CopyAll", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).PerformClick();
+                string[] copied = Clipboard.GetText().Split(new[] { "\r\n" }, System.StringSplitOptions.None);
+                Assert.Equal(grid.Rows.Count, copied.Length);
+                Assert.Equal(grid.Cols["number"].Caption, copied[0].Split('\t')[grid.Cols["number"].Index]);
                 Find<Button>(view, "butConcentration").PerformClick();
                 frmResultXConcentrationView detail = Application.OpenForms.OfType<frmResultXConcentrationView>().Single();
                 Assert.Equal(((Result)grid.Rows[1].UserData).Name, detail.Text);
