@@ -776,12 +776,28 @@ namespace GALMEZA.Symos97.Base
 		
 		public bool PositionUp(HypsographyBase item)
 		{
-			return true;
+			return Position(item, -1);
 		}
 
 		public bool PositionDown(HypsographyBase item)
 		{
-			return false;
+			return Position(item, 1);
+		}
+
+		/// <summary>
+		/// Posune výškopis v seznamu o step míst a přečísluje pořadí všech výškopisů 1, 2, …;
+		/// vrací false, když posun není možný
+		/// </summary>
+		private bool Position(HypsographyBase item, int step)
+		{
+			int index = m_ItemColl.IndexOf(item);
+			if (index < 0 || index + step < 0 || index + step >= m_ItemColl.Count)
+				return false;
+			m_ItemColl[index] = m_ItemColl[index + step];
+			m_ItemColl[index + step] = item;
+			for (int i = 0; i < m_ItemColl.Count; i++)
+				((HypsographyBase)m_ItemColl[i]).Order = i + 1;
+			return true;
 		}
 
 		

@@ -413,23 +413,12 @@ namespace GALMEZA.Symos97.GUI
 		}
 
 		/// <summary>
-		/// Posune výškopis v pořadí o step míst; pořadí všech výškopisů se přečísluje 1, 2, …
-		/// podle seznamu (kolekce je po zobrazení seřazená podle pořadí)
+		/// Posune výškopis v pořadí o step míst (kolekce je po zobrazení seřazená podle pořadí)
 		/// </summary>
 		private void Move(HypsographyBase item, int step)
 		{
-			int index = -1;
-			for (int i = 0; i < m_HypsographyBaseColl.Count; i++)
-			{
-				if (m_HypsographyBaseColl[i] == item)
-					index = i;
-			}
-			if (index < 0 || index + step < 0 || index + step >= m_HypsographyBaseColl.Count)
+			if (!(step < 0 ? m_HypsographyBaseColl.PositionUp(item) : m_HypsographyBaseColl.PositionDown(item)))
 				return;
-			m_HypsographyBaseColl[index] = m_HypsographyBaseColl[index + step];
-			m_HypsographyBaseColl[index + step] = item;
-			for (int i = 0; i < m_HypsographyBaseColl.Count; i++)
-				m_HypsographyBaseColl[i].Order = i + 1;
 			RefreshData();
 			lisItemColl.Row = GetRowForItem(item).Index;
 		}
