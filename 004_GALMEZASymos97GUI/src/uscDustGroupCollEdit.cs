@@ -274,6 +274,8 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// uscDustGroupCollEdit
 			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.AutoScroll = true;
 			this.AutoScrollMinSize = new System.Drawing.Size(360, 144);
 			this.Controls.Add(this.lisDustGroupColl);

@@ -325,6 +325,8 @@ namespace GALMEZA.Symos97.GUI
       // 
       // uscEmissionComponentCollEdit
       // 
+      this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+      this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.AutoScroll = true;
       this.AutoScrollMinSize = new System.Drawing.Size(152, 112);
       this.Controls.Add(this.panel2);

@@ -232,6 +232,8 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// uscHypsographyCollEdit
 			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.AutoScroll = true;
 			this.AutoScrollMinSize = new System.Drawing.Size(320, 256);
 			this.Controls.Add(this.label1);

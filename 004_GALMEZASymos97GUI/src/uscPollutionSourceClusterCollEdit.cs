@@ -294,6 +294,8 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// uscPollutionSourceClusterCollEdit
 			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.AutoScroll = true;
 			this.AutoScrollMinSize = new System.Drawing.Size(200, 112);
 			this.Controls.Add(this.panel2);

@@ -282,6 +282,8 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// uscPollutionSourceCollEdit
 			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.AutoScroll = true;
 			this.AutoScrollMinSize = new System.Drawing.Size(420, 360);
 			this.Controls.Add(this.lisPollutionSourceColl);

@@ -166,6 +166,8 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// uscPollutionSourceGroupCollEdit
 			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.AutoScroll = true;
 			this.AutoScrollMinSize = new System.Drawing.Size(200, 112);
 			this.Controls.Add(this.label1);

@@ -121,6 +121,8 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// uscProjectDescriptionEdit
 			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.AutoScroll = true;
 			this.AutoScrollMinSize = new System.Drawing.Size(240, 344);
 			this.Controls.Add(this.txtDescription);

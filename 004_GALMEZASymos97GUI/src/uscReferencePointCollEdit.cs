@@ -266,6 +266,8 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// uscReferencePointCollEdit
 			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.AutoScroll = true;
 			this.AutoScrollMinSize = new System.Drawing.Size(344, 312);
 			this.Controls.Add(this.label1);

@@ -271,6 +271,8 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			// uscWindRoseCollEdit
 			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.AutoScroll = true;
 			this.AutoScrollMinSize = new System.Drawing.Size(320, 400);
 			this.Controls.Add(this.label1);
