@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using GALMEZA.DBFSupport;
 using GALMEZA.Exporting;
 using GALMEZA.Symos97.Base;
@@ -20,6 +23,26 @@ namespace SYMOS97.Tests
             SimulationResult result = SimulationResultColl.Load(dir).Cast<SimulationResult>().Single();
             result.Import(result.FileName);
             return result;
+        }
+
+        /// <summary>
+        /// The strings that the pages draw, joined without the line breaks of wrapped cells; each page's
+        /// content stream is zlib data (a 2-byte header, then deflate data).
+        /// </summary>
+        private static string PdfPageText(string file)
+        {
+            Encoding latin1 = Encoding.GetEncoding(28591);
+            string pdf = latin1.GetString(File.ReadAllBytes(file));
+            StringBuilder text = new StringBuilder();
+            for (int start = pdf.IndexOf("\nstream\n"); start >= 0; start = pdf.IndexOf("\nstream\n", start + 1))
+            {
+                int data = start + "\nstream\n".Length + 2;
+                byte[] packed = latin1.GetBytes(pdf.Substring(data, pdf.IndexOf("\nendstream", data) - data));
+                using (StreamReader reader = new StreamReader(new DeflateStream(new MemoryStream(packed), CompressionMode.Decompress), latin1))
+                    foreach (Match shown in Regex.Matches(reader.ReadToEnd(), @"\((.*?)\) Tj"))
+                        text.Append(shown.Groups[1].Value);
+            }
+            return text.ToString();
         }
 
         [Fact]
@@ -42,6 +65,12 @@ namespace SYMOS97.Tests
                     Assert.Equal(table.Rows.Count, dbf.RowCount);
                     Assert.Equal(table.Columns.Count, dbf.DataTable.Columns.Count);
                     dbf.Close();
+                }
+                if (exporters[i] is DataTablePDFPortraitExporter)
+                {
+                    string pages = PdfPageText(file);
+                    Assert.Contains("cm_1_1.7", pages);
+                    Assert.Contains(string.Format("{0}", table.Rows[0]["cm_max"]), pages);
                 }
             }
         }

@@ -188,13 +188,14 @@ namespace C1.C1Pdf
                 C1ZStreamWriter zip = new C1ZStreamWriter(content);
                 byte[] data = Ascii(m_Pages[i].ToString());
                 zip.Write(data, 0, data.Length);
-                zip.Flush();
-                byte[] header = Ascii(string.Format("<< /Length {0} /Filter /FlateDecode >>\nstream\n", content.Length));
+                zip.Close();
+                byte[] packed = content.ToArray();
+                byte[] header = Ascii(string.Format("<< /Length {0} /Filter /FlateDecode >>\nstream\n", packed.Length));
                 byte[] footer = Ascii("\nendstream");
-                byte[] obj = new byte[header.Length + content.Length + footer.Length];
+                byte[] obj = new byte[header.Length + packed.Length + footer.Length];
                 header.CopyTo(obj, 0);
-                content.ToArray().CopyTo(obj, header.Length);
-                footer.CopyTo(obj, header.Length + content.Length);
+                packed.CopyTo(obj, header.Length);
+                footer.CopyTo(obj, header.Length + packed.Length);
                 objects.Add(obj);
             }
 
