@@ -61,6 +61,9 @@ namespace SYMOS97.Tests
                     Assert.Equal(item.AverageConcentration, grid[row, grid.Cols["averageConcentration"].Index]);
                 }
                 Assert.Contains(Enumerable.Range(1, 3), r => (double)grid[r, grid.Cols["averageConcentration"].Index] > 0);
+                for (int row = 0; row < grid.Rows.Count; row++)     // every value reads whole
+                    for (int col = 0; col < grid.Cols.Count; col++)
+                        Assert.True(grid.Cols[col].Width >= TextRenderer.MeasureText(grid.GetDataDisplay(row, col), grid.Font).Width, grid.GetDataDisplay(row, col));
 
                 view.Show();
                 ((ToolStripMenuItem)typeof(frmSimulationResultView).GetField("CopyAll", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).PerformClick();
@@ -70,6 +73,8 @@ namespace SYMOS97.Tests
                 Find<Button>(view, "butConcentration").PerformClick();
                 frmResultXConcentrationView detail = Application.OpenForms.OfType<frmResultXConcentrationView>().Single();
                 Assert.Equal(((Result)grid.Rows[1].UserData).Name, detail.Text);
+                using (frmTDZView tdz = new frmTDZView(project, result, (Result)grid.Rows[1].UserData))
+                    tdz.Show();     // the stored point's TDZ is the zeroed default
                 view.Close();
             }
         }

@@ -98,6 +98,8 @@ namespace GALMEZA.Symos97.GUI
 					row.UserData = result;
 				}
 				lisItemColl.Sort(SortFlags.Ascending, 0);
+				for (int c = 0; c < lisItemColl.Cols.Count; c++)
+					lisItemColl.AutoSizeCol(c);
 				lisItemColl.SetRowSafe(1);
 			}
 			lisItemColl.Redraw = true;

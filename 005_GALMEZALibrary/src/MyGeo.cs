@@ -76,12 +76,11 @@ namespace GALMEZA.Library
 
         /// <summary>
         /// Vnitřní body spojnice (bez koncových bodů) po kroku step pro integraci terénního profilu.
-        /// Vrací null, když na spojnici žádný bod neleží (nulová vzdálenost nebo krok).
+        /// Pole je prázdné, když krok žádný vnitřní bod nedává; null, když koncové body splývají.
         /// </summary>
         public static PointF[] GetPointsForIntegral(PointF startPoint, PointF endPoint, double step)
         {
-            List<PointF> points = InnerPoints(startPoint, endPoint, step);
-            return points.Count == 0 ? null : points.ToArray();
+            return Distance(startPoint, endPoint) > 0 ? InnerPoints(startPoint, endPoint, step).ToArray() : null;
         }
 
         /// <summary>
