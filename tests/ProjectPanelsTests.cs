@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
@@ -10,7 +11,7 @@ using Xunit;
 namespace SYMOS97.Tests
 {
 	/// <summary>
-	/// Panely "Popis projektu" (job 4), "Výškopisy" (job 5) a "Skupiny zdrojů" (job 9)
+	/// Panely "Popis projektu" (job 4), "Výškopisy" (job 5), "Skupiny zdrojů" (job 9) a "Shluky zdrojů" (job 10)
 	/// </summary>
 	public class ProjectPanelsTests
 	{
@@ -60,6 +61,30 @@ namespace SYMOS97.Tests
 					.Invoke(panel, new object[] { grid, new RowColEventArgs(grid.Row, col) });
 				Assert.Equal("Kotelny", group.Description);
 				Assert.Same(group, project.PollutionSourceGroupColl[group.Id]);
+			}
+		}
+
+		[Fact]
+		public void RemovedClusterLeavesPanelGrid()
+		{
+			Project project = TestProject.Create();
+			using (uscPollutionSourceClusterCollEdit panel = new uscPollutionSourceClusterCollEdit())
+			{
+				panel.Project = project;
+				C1FlexGrid grid = (C1FlexGrid)Field(panel, "lisItemColl");
+				Assert.Equal(2, grid.Rows.Count);
+				grid.Select(1, 0, 1, 0);
+				// "Ano" in the question that the removal asks
+				Timer answer = new Timer { Interval = 100 };
+				answer.Tick += delegate
+				{
+					Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+					if (box != null) { answer.Stop(); box.DialogResult = DialogResult.Yes; }
+				};
+				answer.Start();
+				((C1.Win.C1Command.C1Command)Field(panel, "PollutionSourceClusterRemove")).PerformClick();
+				Assert.Equal(0, project.PollutionSourceClusterColl.Count);
+				Assert.Equal(1, grid.Rows.Count);
 			}
 		}
 

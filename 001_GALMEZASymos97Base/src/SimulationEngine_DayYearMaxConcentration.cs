@@ -53,7 +53,7 @@ namespace GALMEZA.Symos97.Base {
             int windDirectionCount = System.Convert.ToInt32(360 / emissionComponent.WindRoseStep);
             Random r = new Random(DateTime.Now.TimeOfDay.Milliseconds);
             for (int n = 0; n < windDirectionCount; n++) {
-                // When started as FULL without Custom permission, roughly one direction in ten
+                // When started as FULL without the SimulationProcessFull permission, roughly one direction in ten
                 // stops the run. The exception is left in e.Result and the results collected so
                 // far stay incomplete.
                 if (base.StartedAsFULL && r.Next(0, 10) == 0 && !LicenceManager.IsPermission(LicenceManager.ProcessTypeEnum.SimulationProcessFull)) {

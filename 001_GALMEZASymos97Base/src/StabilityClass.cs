@@ -219,7 +219,7 @@ namespace GALMEZA.Symos97.Base
         }
 
         /// <summary>
-        /// Must be called before reading Ay or Az, which otherwise stay 0. Mode d1 selects the 1h
+        /// Must be called before reading Ay or Az, which otherwise stay 0. Mode OneHour selects the 1h
         /// pair; every other mode selects the 8h pair.
         /// </summary>
         internal void SetAyAndAz(ConcentrationCalculateModeEnum concentrationCalculateMode)

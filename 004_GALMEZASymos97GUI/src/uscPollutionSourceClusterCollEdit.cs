@@ -354,6 +354,7 @@ namespace GALMEZA.Symos97.GUI
 						if (pollutionSourceCluster != null)
 						{
 							m_Project.Remove(pollutionSourceCluster);
+							this.lisItemColl.Rows.Remove(row);
 						}
 					}
 					this.lisItemColl.Refresh();
