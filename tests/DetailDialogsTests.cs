@@ -10,6 +10,7 @@ using C1.Win.C1Input;
 using GALMEZA.Symos97.Base;
 using GALMEZA.Symos97.GUI;
 using Xunit;
+using static SYMOS97.Tests.TestProject;
 
 namespace SYMOS97.Tests
 {
@@ -18,16 +19,6 @@ namespace SYMOS97.Tests
 	/// </summary>
 	public class DetailDialogsTests
 	{
-		private static T Find<T>(Control parent, string name) where T : Control
-		{
-			return (T)parent.Controls.Find(name, true).Single();
-		}
-
-		private static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-		}
-
 		/// <summary>
 		/// Dialog zobrazený nemodálně (tlačítka reagují jen ve viditelném formuláři).
 		/// </summary>

@@ -2,29 +2,18 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.IO.Compression;
-using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using GALMEZA.DBFSupport;
 using GALMEZA.Exporting;
 using GALMEZA.Symos97.Base;
 using Xunit;
+using static SYMOS97.Tests.TestProject;
 
 namespace SYMOS97.Tests
 {
     public class ExportTests
     {
-        private static SimulationResult ComputedResult(out string dir)
-        {
-            Project project = TestProject.Create();
-            dir = TestProject.NewFolder();
-            project.SaveAs(Path.Combine(dir, "projekt.s97"), true);
-            SimulationTests.Run((SimulationEngine_Base)SimulationEngineColl.EngineColl[0], project, out _);
-            SimulationResult result = SimulationResultColl.Load(dir).Cast<SimulationResult>().Single();
-            result.Import(result.FileName);
-            return result;
-        }
-
         /// <summary>
         /// The strings that the pages draw, joined without the line breaks of wrapped cells; each page's
         /// content stream is zlib data (a 2-byte header, then deflate data).
@@ -48,7 +37,8 @@ namespace SYMOS97.Tests
         [Fact]
         public void ResultIsExportedToEveryListedFormat()
         {
-            SimulationResult result = ComputedResult(out string dir);
+            SimulationResult result = ComputedResult(out _, out string dir);
+            result.Import(result.FileName);
             DataTable table = result.ResultColl.GetAsDataTable();
             List<DataTableExporter> exporters = DataTableExporterCollection.ExportMachineList;
             Assert.Contains(exporters, e => e is DataTableCSVExporter);
@@ -78,7 +68,8 @@ namespace SYMOS97.Tests
         [Fact]
         public void ResultExportsItselfAsExcelAndDbf()
         {
-            SimulationResult result = ComputedResult(out string dir);
+            SimulationResult result = ComputedResult(out _, out string dir);
+            result.Import(result.FileName);
             string xls = Path.Combine(dir, "vysledek.xls"), dbf = Path.Combine(dir, "vysledek.dbf");
             result.ExportExcell(xls, null, null, true);
             result.ExportDBF(dbf, null, null);

@@ -6,16 +6,12 @@ using GALMEZA.Library;
 using GALMEZA.Symos97.Base;
 using GALMEZA.Symos97.GUI;
 using Xunit;
+using static SYMOS97.Tests.TestProject;
 
 namespace SYMOS97.Tests
 {
     public class MainWindowTests
     {
-        private static T Field<T>(frmMainX form, string name)
-        {
-            return (T)typeof(frmMainX).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         /// <summary>
         /// Creates the window as Show does, up to its Load event; Shown asks for the program's own entry
         /// assembly, which a test host does not have.
@@ -29,7 +25,7 @@ namespace SYMOS97.Tests
 
         private static void Click(frmMainX form, string command)
         {
-            Field<C1Command>(form, command).PerformClick();
+            ((C1Command)Field(form, command)).PerformClick();
         }
 
         [Fact]
@@ -40,9 +36,9 @@ namespace SYMOS97.Tests
 
             using (frmMainX form = Start(file))
             {
-                Project project = Field<Project>(form, "m_Project");
+                Project project = (Project)Field(form, "m_Project");
                 Assert.Equal(file, project.FileName);
-                foreach (Control panel in Field<Panel>(form, "panUserControlContainer").Controls)
+                foreach (Control panel in ((Panel)Field(form, "panUserControlContainer")).Controls)
                     if (panel is IProjectEdit editor)
                         Assert.Same(project, editor.Project);
 
@@ -52,15 +48,15 @@ namespace SYMOS97.Tests
                 Assert.False(project.IsChanged);
 
                 Click(form, "ProjectClose");
-                Assert.Null(Field<Project>(form, "m_Project"));
+                Assert.Null(Field(form, "m_Project"));
                 Click(form, "ProjectNew");
-                Assert.Equal(string.Empty, Field<Project>(form, "m_Project").FileName);
+                Assert.Equal(string.Empty, ((Project)Field(form, "m_Project")).FileName);
                 typeof(Form).GetMethod("OnFormClosed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new FormClosedEventArgs(CloseReason.UserClosing) });
             }
 
             using (frmMainX form = Start("/L"))
             {
-                Project reopened = Field<Project>(form, "m_Project");
+                Project reopened = (Project)Field(form, "m_Project");
                 Assert.Equal(file, reopened.FileName);
                 Assert.Equal("Upravený projekt", reopened.ProjectDescription.Name);
             }

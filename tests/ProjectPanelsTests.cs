@@ -7,6 +7,7 @@ using C1.Win.C1FlexGrid;
 using GALMEZA.Symos97.Base;
 using GALMEZA.Symos97.GUI;
 using Xunit;
+using static SYMOS97.Tests.TestProject;
 
 namespace SYMOS97.Tests
 {
@@ -15,11 +16,6 @@ namespace SYMOS97.Tests
 	/// </summary>
 	public class ProjectPanelsTests
 	{
-		private static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-		}
-
 		[Fact]
 		public void DescriptionEditedInPanelLandsInProject()
 		{

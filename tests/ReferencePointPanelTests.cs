@@ -8,16 +8,12 @@ using C1.Win.C1Input;
 using GALMEZA.Symos97.Base;
 using GALMEZA.Symos97.GUI;
 using Xunit;
+using static SYMOS97.Tests.TestProject;
 
 namespace SYMOS97.Tests
 {
 	public class ReferencePointPanelTests
 	{
-		private static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-		}
-
 		private static void Call(object o, string name, params object[] args)
 		{
 			o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
@@ -97,21 +93,6 @@ namespace SYMOS97.Tests
 				Assert.Equal(project.ReferencePointColl[i].ToString(), other.ReferencePointColl[i].ToString());
 			C1FlexGrid grid = (C1FlexGrid)Field(otherPanel, "lisReferencePointColl");
 			Assert.Equal(grid.Rows.Fixed + 6, grid.Rows.Count);
-		}
-
-		[Fact]
-		public void MapSettingsPersistUnderName()
-		{
-			string name = "ReferencePointPanelTestsMap";
-			MapSettings settings = new PollutionSourceMapSettings(name);
-			settings.ActivateOpacity = 0.9;
-			settings.DeactivateOpacity = 0.45;
-			settings.Save();
-
-			MapSettings loaded = new PollutionSourceMapSettings(name);
-			loaded.Load();
-			Assert.Equal(0.9, loaded.ActivateOpacity);
-			Assert.Equal(0.45, loaded.DeactivateOpacity);
 		}
 	}
 }

@@ -12,28 +12,12 @@ using GALMEZA.Exporting;
 using GALMEZA.Symos97.Base;
 using GALMEZA.Symos97.GUI;
 using Xunit;
+using static SYMOS97.Tests.TestProject;
 
 namespace SYMOS97.Tests
 {
     public class ResultDialogsTests
     {
-        /// <summary>
-        /// A project saved in a new folder and its computed result as the results list has it (header only).
-        /// </summary>
-        private static SimulationResult ComputedResult(out Project project, out string dir)
-        {
-            project = TestProject.Create();
-            dir = TestProject.NewFolder();
-            project.SaveAs(Path.Combine(dir, "projekt.s97"), true);
-            SimulationTests.Run((SimulationEngine_Base)SimulationEngineColl.EngineColl[0], project, out _);
-            return SimulationResultColl.Load(dir).Cast<SimulationResult>().Single();
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
         private static string WhiteMap(string dir, int width, int height)
         {
             string file = Path.Combine(dir, "mapa.png");

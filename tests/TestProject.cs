@@ -3,6 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using GALMEZA.Symos97.Base;
 
 // The simulation engines are shared by the whole program (SimulationEngineColl), so tests run one at a time.
@@ -23,6 +26,34 @@ namespace SYMOS97.Tests
             while (enumerator.MoveNext())
                 if (enumerator.Current is T item)
                     yield return item;
+        }
+
+        /// <summary>
+        /// A private field of an object, such as a control or command that a designer made.
+        /// </summary>
+        public static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        /// <summary>
+        /// The one control of that name among the controls of a form or panel.
+        /// </summary>
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// A project saved in a new folder and its computed yearly result as the results list has it (header only).
+        /// </summary>
+        public static SimulationResult ComputedResult(out Project project, out string dir)
+        {
+            project = Create();
+            dir = NewFolder();
+            project.SaveAs(Path.Combine(dir, "projekt.s97"), true);
+            SimulationTests.Run((SimulationEngine_Base)SimulationEngineColl.EngineColl[0], project, out _);
+            return SimulationResultColl.Load(dir).Cast<SimulationResult>().Single();
         }
 
         public static string NewFolder()

@@ -14,7 +14,6 @@ namespace GALMEZA.DBFSupport
         private const int columnNameLengthMax = 10;
 
         private char m_AbbrevOfType;
-        private string m_TypeName;
         private string m_ColumnName;
         private int m_ColumnSize;
 
@@ -22,7 +21,7 @@ namespace GALMEZA.DBFSupport
         /// Konstruktor sloupce. Jméno musí mít 1 až 10 znaků 'A'-'Z', '0'-'9' a '_' a začínat písmenem.
         /// </summary>
         /// <param name="type">Zkratka typu v DBF souboru (např. 'C').</param>
-        /// <param name="typeName">Název typu.</param>
+        /// <param name="typeName">Název typu (jen pro čtenáře volajícího kódu, neukládá se).</param>
         /// <param name="columnName">Jméno sloupce v DBF souboru.</param>
         /// <param name="size">Šířka pole v bajtech.</param>
         protected CDBFColumn(char type, string typeName, string columnName, int size)
@@ -37,7 +36,6 @@ namespace GALMEZA.DBFSupport
                     throw new DBFInvalidColumnNameCharException(columnName, c);
             }
             m_AbbrevOfType = type;
-            m_TypeName = typeName;
             m_ColumnName = columnName;
             m_ColumnSize = size;
         }
@@ -56,14 +54,6 @@ namespace GALMEZA.DBFSupport
         public char AbbrevOfType
         {
             get { return m_AbbrevOfType; }
-        }
-
-        /// <summary>
-        /// Název typu sloupce.
-        /// </summary>
-        public string TypeName
-        {
-            get { return m_TypeName; }
         }
 
         /// <summary>

@@ -5,16 +5,11 @@ namespace GALMEZA.Symos97.GUI
 {
 	/// <summary>
 	/// Nastavení vzhledu okna mapy: průhlednost aktivního a neaktivního okna v %.
-	/// Změna pole se hned ukáže na okně mapy; do MapSettings se hodnoty zapíší jen po OK.
+	/// Do MapSettings se hodnoty zapíší jen po OK.
 	/// </summary>
 	public class frmMapSettings : Form
 	{
-		private frmReferencePointMap m_Map;
 		private MapSettings m_MapSettings;
-		/// <summary>
-		/// Průhlednost okna mapy před otevřením dialogu (vrací se po Storno)
-		/// </summary>
-		private double m_OriginalOpacity;
 
 		private System.Windows.Forms.Label labActivateOpacity;
 		private C1.Win.C1Input.C1NumericEdit texActivateOpacity;
@@ -27,18 +22,14 @@ namespace GALMEZA.Symos97.GUI
 		/// <summary>
 		/// Konstruktor
 		/// </summary>
-		/// <param name="map">Okno mapy pro náhled průhlednosti</param>
+		/// <param name="map">Okno mapy, které nastavení po OK převezme</param>
 		/// <param name="mapSettings">Upravované nastavení</param>
 		public frmMapSettings(frmReferencePointMap map, MapSettings mapSettings)
 		{
 			InitializeComponent();
-			m_Map = map;
 			m_MapSettings = mapSettings;
-			m_OriginalOpacity = map.Opacity;
 			texActivateOpacity.Value = Math.Round(mapSettings.ActivateOpacity * 100);
 			texDeactivateOpacity.Value = Math.Round(mapSettings.DeactivateOpacity * 100);
-			texActivateOpacity.ValueChanged += new EventHandler(texOpacity_ValueChanged);
-			texDeactivateOpacity.ValueChanged += new EventHandler(texOpacity_ValueChanged);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -137,21 +128,10 @@ namespace GALMEZA.Symos97.GUI
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Nastavení mapy";
-			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmMapSettings_FormClosed);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
 		#endregion
-
-		/// <summary>
-		/// Náhled: okno mapy dostane průhlednost právě měněného pole
-		/// </summary>
-		private void texOpacity_ValueChanged(object sender, EventArgs e)
-		{
-			object value = ((C1.Win.C1Input.C1NumericEdit)sender).Value;
-			if (value != null)
-				m_Map.Opacity = Math.Min(Math.Max(Convert.ToDouble(value), 10), 100) / 100;
-		}
 
 		/// <summary>
 		/// Stisk OK: zapíše průhlednosti do nastavení
@@ -163,15 +143,6 @@ namespace GALMEZA.Symos97.GUI
 			if (texDeactivateOpacity.Value != null)
 				m_MapSettings.DeactivateOpacity = Convert.ToDouble(texDeactivateOpacity.Value) / 100;
 			DialogResult = DialogResult.OK;
-		}
-
-		/// <summary>
-		/// Po Storno vrátí oknu mapy původní průhlednost
-		/// </summary>
-		private void frmMapSettings_FormClosed(object sender, FormClosedEventArgs e)
-		{
-			if (DialogResult != DialogResult.OK)
-				m_Map.Opacity = m_OriginalOpacity;
 		}
 	}
 }

@@ -66,7 +66,7 @@ namespace GALMEZA.Library
         /// <summary>
         /// Složka uživatelských dat programu (ApplicationData/GALMEZA/jméno programu), vytvoří se, když chybí.
         /// </summary>
-        internal static string GetUserAppDataPath()
+        public static string GetUserAppDataPath()
         {
             string path = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GALMEZA"),
                 GetAssembly(Assembly.GetExecutingAssembly()).GetName().Name);

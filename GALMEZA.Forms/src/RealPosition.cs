@@ -1,11 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
+using GALMEZA.Library;
 
 namespace GALMEZA.Forms
 {
@@ -14,34 +13,17 @@ namespace GALMEZA.Forms
 	/// Hodnoty se ukladaji pri zavreni formulare do souboru RealPosition.xml v adresari
 	/// ApplicationData\GALMEZA\&lt;aplikace&gt; uzivatele, klicem je typ formulare.
 	/// </summary>
-	[ProvideProperty("RestoreLocation", typeof(Form))]
-	public class RealPosition : Component, IExtenderProvider
+	public class RealPosition : Component
 	{
-		private readonly HashSet<Form> m_Forms = new HashSet<Form>();
-
-		public RealPosition()
-		{
-		}
-
 		/// <summary>
 		/// Vytvori komponentu a prida ji do kontejneru formulare.
 		/// </summary>
-		public RealPosition(IContainer container) : this()
+		public RealPosition(IContainer container)
 		{
 			container.Add(this);
 		}
 
-		#region IExtenderProvider
-
-		public bool CanExtend(object extendee)
-		{
-			return extendee is Form;
-		}
-
-		public bool GetRestoreLocation(Form form)
-		{
-			return m_Forms.Contains(form);
-		}
+		#region Poloha formulare
 
 		/// <summary>
 		/// Zapne (restoreLocation = true) nebo vypne pamatovani polohy formulare. Poloha se obnovi pri Load
@@ -51,10 +33,8 @@ namespace GALMEZA.Forms
 		{
 			form.Load -= Form_Load;
 			form.FormClosed -= Form_FormClosed;
-			m_Forms.Remove(form);
 			if (restoreLocation)
 			{
-				m_Forms.Add(form);
 				form.Load += Form_Load;
 				form.FormClosed += Form_FormClosed;
 			}
@@ -103,7 +83,6 @@ namespace GALMEZA.Forms
 				? FormWindowState.Maximized.ToString() : FormWindowState.Normal.ToString());
 			try
 			{
-				Directory.CreateDirectory(Path.GetDirectoryName(FileName));
 				doc.Save(FileName);
 			}
 			catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
@@ -121,12 +100,7 @@ namespace GALMEZA.Forms
 		/// </summary>
 		private static string FileName
 		{
-			get
-			{
-				string app = (Assembly.GetEntryAssembly() ?? typeof(RealPosition).Assembly).GetName().Name;
-				return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-					"GALMEZA", app, "RealPosition.xml");
-			}
+			get { return Path.Combine(MyAssembly.GetUserAppDataPath(), "RealPosition.xml"); }
 		}
 
 		/// <summary>

@@ -16,8 +16,15 @@ namespace C1.Win.C1FlexGrid
         public CellStyle Style;
     }
 
+    /// <summary>Společný základ řádku a sloupce.</summary>
+    public abstract class RowCol
+    {
+        /// <summary>Pozice v mřížce, -1 po odstranění.</summary>
+        public int Index { get; internal set; }
+    }
+
     /// <summary>Řádek mřížky; buňky drží podle objektu sloupce, takže přežijí řazení i mazání.</summary>
-    public class Row
+    public class Row : RowCol
     {
         private readonly C1FlexGrid m_Grid;
         private readonly Dictionary<Column, Cell> m_Cells = new Dictionary<Column, Cell>();
@@ -25,8 +32,6 @@ namespace C1.Win.C1FlexGrid
 
         internal Row(C1FlexGrid grid) { m_Grid = grid; }
 
-        /// <summary>Pozice v mřížce, -1 po odstranění.</summary>
-        public int Index { get; internal set; }
         public object UserData { get; set; }
 
         /// <summary>Styl celého řádku (nepoužije se na pevné sloupce).</summary>
@@ -61,7 +66,7 @@ namespace C1.Win.C1FlexGrid
     }
 
     /// <summary>Sloupec mřížky.</summary>
-    public class Column
+    public class Column : RowCol
     {
         /// <summary>Šířka sloupce, jehož Width nebyla nastavena.</summary>
         internal const int DefaultWidth = 85;
@@ -74,8 +79,6 @@ namespace C1.Win.C1FlexGrid
 
         internal Column(C1FlexGrid grid) { m_Grid = grid; Name = string.Empty; AllowEditing = true; }
 
-        /// <summary>Pozice v mřížce, -1 po odstranění.</summary>
-        public int Index { get; internal set; }
         public string Name { get; set; }
         public bool AllowEditing { get; set; }
         /// <summary>"A|B|C" = editor se seznamem, "..." = tlačítko vyvolávající CellButtonClick.</summary>
@@ -118,25 +121,32 @@ namespace C1.Win.C1FlexGrid
         internal int WidthDisplay { get { return !m_Visible ? 0 : m_Width < 0 ? DefaultWidth : m_Width; } }
     }
 
-    /// <summary>Řádky mřížky.</summary>
-    public class RowCollection : IEnumerable
+    /// <summary>Řádky nebo sloupce mřížky: jejich počet a pevné (hlavičkové) položky.</summary>
+    public abstract class RowColCollection<T> : IEnumerable where T : RowCol
     {
-        private readonly C1FlexGrid m_Grid;
-        private readonly List<Row> m_List = new List<Row>();
+        protected readonly C1FlexGrid m_Grid;
+        private readonly List<T> m_List = new List<T>();
         private int m_Fixed;
-        private int m_DefaultSize = 17;
 
-        internal RowCollection(C1FlexGrid grid) { m_Grid = grid; }
+        internal RowColCollection(C1FlexGrid grid) { m_Grid = grid; }
 
-        internal List<Row> List { get { return m_List; } }
+        internal List<T> List { get { return m_List; } }
 
-        /// <summary>Počet řádků včetně pevných; přidává prázdné řádky nebo ubírá od konce.</summary>
+        /// <summary>Nová položka pro tuto mřížku.</summary>
+        internal abstract T Create();
+
+        /// <summary>Počet položek včetně pevných; přidává nové položky nebo ubírá od konce.</summary>
         public int Count
         {
             get { return m_List.Count; }
             set
             {
-                while (m_List.Count < value) m_List.Add(new Row(m_Grid) { Index = m_List.Count });
+                while (m_List.Count < value)
+                {
+                    T item = Create();
+                    item.Index = m_List.Count;
+                    m_List.Add(item);
+                }
                 if (m_List.Count > value)
                 {
                     for (int i = value; i < m_List.Count; i++) m_List[i].Index = -1;
@@ -147,7 +157,7 @@ namespace C1.Win.C1FlexGrid
             }
         }
 
-        /// <summary>Počet pevných řádků (hlaviček) nahoře.</summary>
+        /// <summary>Počet pevných položek: řádků (hlaviček) nahoře, sloupců (záhlaví řádků) vlevo.</summary>
         public int Fixed
         {
             get { return m_Fixed; }
@@ -158,6 +168,20 @@ namespace C1.Win.C1FlexGrid
                 m_Grid.OnStructureChanged(m_Grid.Row);
             }
         }
+
+        public T this[int index] { get { return m_List[index]; } }
+
+        public IEnumerator GetEnumerator() { return m_List.GetEnumerator(); }
+    }
+
+    /// <summary>Řádky mřížky.</summary>
+    public class RowCollection : RowColCollection<Row>
+    {
+        private int m_DefaultSize = 17;
+
+        internal RowCollection(C1FlexGrid grid) : base(grid) { }
+
+        internal override Row Create() { return new Row(m_Grid); }
 
         /// <summary>Výška řádku v pixelech.</summary>
         public int DefaultSize
@@ -166,12 +190,10 @@ namespace C1.Win.C1FlexGrid
             set { m_DefaultSize = value; m_Grid.UpdateView(); }
         }
 
-        public Row this[int index] { get { return m_List[index]; } }
-
         public void Remove(int index)
         {
-            m_List[index].Index = -1;
-            m_List.RemoveAt(index);
+            this[index].Index = -1;
+            List.RemoveAt(index);
             Renumber(index);
             int row = m_Grid.Row;
             m_Grid.OnStructureChanged(row > index ? row - 1 : row);
@@ -179,12 +201,10 @@ namespace C1.Win.C1FlexGrid
 
         public void Remove(Row row) { Remove(row.Index); }
 
-        public IEnumerator GetEnumerator() { return m_List.GetEnumerator(); }
-
         internal Row Insert(int index)
         {
-            Row row = new Row(m_Grid);
-            m_List.Insert(index, row);
+            Row row = Create();
+            List.Insert(index, row);
             Renumber(index);
             int cur = m_Grid.Row;
             m_Grid.OnStructureChanged(cur >= index ? cur + 1 : cur);
@@ -193,58 +213,23 @@ namespace C1.Win.C1FlexGrid
 
         internal void Renumber(int from)
         {
-            for (int i = from; i < m_List.Count; i++) m_List[i].Index = i;
+            for (int i = from; i < List.Count; i++) List[i].Index = i;
         }
     }
 
     /// <summary>Sloupce mřížky.</summary>
-    public class ColumnCollection : IEnumerable
+    public class ColumnCollection : RowColCollection<Column>
     {
-        private readonly C1FlexGrid m_Grid;
-        private readonly List<Column> m_List = new List<Column>();
-        private int m_Fixed;
+        internal ColumnCollection(C1FlexGrid grid) : base(grid) { }
 
-        internal ColumnCollection(C1FlexGrid grid) { m_Grid = grid; }
-
-        internal List<Column> List { get { return m_List; } }
-
-        /// <summary>Počet sloupců včetně pevných; přidává nové sloupce nebo ubírá od konce.</summary>
-        public int Count
-        {
-            get { return m_List.Count; }
-            set
-            {
-                while (m_List.Count < value) m_List.Add(new Column(m_Grid) { Index = m_List.Count });
-                if (m_List.Count > value)
-                {
-                    for (int i = value; i < m_List.Count; i++) m_List[i].Index = -1;
-                    m_List.RemoveRange(value, m_List.Count - value);
-                }
-                if (m_Fixed > value) m_Fixed = value;
-                m_Grid.OnStructureChanged(m_Grid.Row);
-            }
-        }
-
-        /// <summary>Počet pevných sloupců (záhlaví řádků) vlevo.</summary>
-        public int Fixed
-        {
-            get { return m_Fixed; }
-            set
-            {
-                if (m_List.Count < value) Count = value;
-                m_Fixed = value;
-                m_Grid.OnStructureChanged(m_Grid.Row);
-            }
-        }
-
-        public Column this[int index] { get { return m_List[index]; } }
+        internal override Column Create() { return new Column(m_Grid); }
 
         /// <summary>Sloupec podle jména (Name).</summary>
         public Column this[string name]
         {
             get
             {
-                foreach (Column col in m_List)
+                foreach (Column col in List)
                     if (col.Name == name) return col;
                 throw new ArgumentException("Sloupec '" + name + "' neexistuje.");
             }
@@ -253,10 +238,8 @@ namespace C1.Win.C1FlexGrid
         /// <summary>Přidá sloupec na konec.</summary>
         public Column Add()
         {
-            Count = m_List.Count + 1;
-            return m_List[m_List.Count - 1];
+            Count = Count + 1;
+            return this[Count - 1];
         }
-
-        public IEnumerator GetEnumerator() { return m_List.GetEnumerator(); }
     }
 }
