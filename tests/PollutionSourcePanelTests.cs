@@ -3,6 +3,7 @@ using C1.Win.C1FlexGrid;
 using GALMEZA.Symos97.Base;
 using GALMEZA.Symos97.GUI;
 using Xunit;
+using static SYMOS97.Tests.TestProject;
 
 namespace SYMOS97.Tests
 {
@@ -20,8 +21,8 @@ namespace SYMOS97.Tests
 			using (uscPollutionSourceCollEdit panel = new uscPollutionSourceCollEdit())
 			{
 				panel.Project = project;
-				C1FlexGrid grid = (C1FlexGrid)panel.Controls.Find("lisPollutionSourceColl", true)[0];
-				ComboBox cboGroup = (ComboBox)panel.Controls.Find("cboFilterGroup", true)[0];
+				C1FlexGrid grid = Find<C1FlexGrid>(panel, "lisPollutionSourceColl");
+				ComboBox cboGroup = Find<ComboBox>(panel, "cboFilterGroup");
 				Assert.Equal(2, grid.Rows.Count);
 
 				// Filtr skupiny: liniový zdroj bez skupiny zmizí, nový zdroj dostane skupinu filtru

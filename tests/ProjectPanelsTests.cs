@@ -24,9 +24,9 @@ namespace SYMOS97.Tests
 			{
 				panel.Project = project;
 				Assert.False(project.IsChanged);
-				((TextBox)panel.Controls.Find("txtName", true)[0]).Text = "Teplárna Jih";
-				((TextBox)panel.Controls.Find("txtAuthor", true)[0]).Text = "J. Novák";
-				((ComboBox)panel.Controls.Find("cboSystemOfCoordinates", true)[0]).SelectedIndex = 1;
+				Find<TextBox>(panel, "txtName").Text = "Teplárna Jih";
+				Find<TextBox>(panel, "txtAuthor").Text = "J. Novák";
+				Find<ComboBox>(panel, "cboSystemOfCoordinates").SelectedIndex = 1;
 
 				Assert.Equal("Teplárna Jih", project.ProjectDescription.Name);
 				Assert.Equal("J. Novák", project.ProjectDescription.Author);

@@ -50,7 +50,7 @@ namespace SYMOS97.Tests
                         Assert.True(grid.Cols[col].Width >= TextRenderer.MeasureText(grid.GetDataDisplay(row, col), grid.Font).Width, grid.GetDataDisplay(row, col));
 
                 view.Show();
-                ((ToolStripMenuItem)typeof(frmSimulationResultView).GetField("CopyAll", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).PerformClick();
+                ((ToolStripMenuItem)Field(view, "CopyAll")).PerformClick();
                 string[] copied = Clipboard.GetText().Split(new[] { "\r\n" }, System.StringSplitOptions.None);
                 Assert.Equal(grid.Rows.Count, copied.Length);
                 Assert.Equal(grid.Cols["number"].Caption, copied[0].Split('\t')[grid.Cols["number"].Index]);
