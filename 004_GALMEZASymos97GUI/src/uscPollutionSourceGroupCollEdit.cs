@@ -110,9 +110,9 @@ namespace GALMEZA.Symos97.GUI
 			// 
 			this.panel2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.panel2.Controls.Add(this.c1ToolBar1);
-			this.panel2.Location = new System.Drawing.Point(104, 83);
+			this.panel2.Location = new System.Drawing.Point(56, 83);
 			this.panel2.Name = "panel2";
-			this.panel2.Size = new System.Drawing.Size(104, 25);
+			this.panel2.Size = new System.Drawing.Size(152, 25);
 			this.panel2.TabIndex = 2;
 			// 
 			// c1ToolBar1
