@@ -58,7 +58,11 @@ namespace SYMOS97.Tests
                 frmResultXConcentrationView detail = Application.OpenForms.OfType<frmResultXConcentrationView>().Single();
                 Assert.Equal(((Result)grid.Rows[1].UserData).Name, detail.Text);
                 using (frmTDZView tdz = new frmTDZView(project, result, (Result)grid.Rows[1].UserData))
-                    tdz.Show();     // the stored point's TDZ is the zeroed default
+                {
+                    tdz.Show();     // the stored point's TDZ is computed from the project's terrain
+                    Assert.Equal("800.0000", Find<TextBox>(tdz, "texDistance").Text);
+                    Assert.NotEqual("0", Find<TextBox>(tdz, "texZMax").Text);
+                }
                 view.Close();
             }
         }

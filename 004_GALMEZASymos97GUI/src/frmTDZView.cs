@@ -557,7 +557,7 @@ namespace GALMEZA.Symos97.GUI
 			if(ps == null || m_Result == null)
 				tdz = new Base.TDZ();
 			else
-				tdz = m_Result.ReferencePoint.TDZColl[ps];
+				tdz = m_Result.ReferencePoint.TDZColl.GetTDZ(ps, m_Project.HypsographyBaseColl, m_SimulationResult.SimulationParameters.SegmentStep);
 
 			// vymazat text v textboxech
 			labInvalid.Visible = tdz.IsInvalid;
