@@ -101,6 +101,14 @@ namespace SYMOS97.Tests
 				Assert.Equal(303f, hypsography.GetAltitude(new PointF(125, 215)));	// horní řádek, 3. sloupec
 				Assert.Equal(401f, hypsography.GetAltitude(new PointF(105, 205)));	// dolní řádek, 1. sloupec
 				Assert.True(project.IsChanged);
+
+				// Přídavný výškopis nad hlavním: na okraji hlavního, kde interpolace nemá sousední buňku,
+				// se přičte čtverec hlavního výškopisu.
+				File.WriteAllText(file, "ncols 1\nnrows 1\nxllcorner 100\nyllcorner 200\ncellsize 20\nNODATA_value -9999\n5\n");
+				HypsographyBase addition = panel.Import(file);
+				addition.HypsographyType = HypsographyTypeEnum.Addition;
+				project.HypsographyBaseColl.PositionUp(addition);
+				Assert.Equal(406f, project.HypsographyBaseColl.GetAltitude(new PointF(101, 205), AltitudeAssesmentModeEnum.ByInterpolation));
 			}
 		}
 	}

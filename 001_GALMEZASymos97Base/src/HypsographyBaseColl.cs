@@ -667,16 +667,20 @@ namespace GALMEZA.Symos97.Base
 						// Only the main hypsography is interpolated; the others contribute their
 						// square value.
 						altitude=GetCalculatedAltitude(item,point,ref centerCellAltitude);
+						if (altitude==Single.MinValue)
+						{
+							altitude=centerCellAltitude;
+						}
 					}
 					else
 					{
 						altitude=item.GetAltitude(point);
 					}
-					if (value!=Single.MinValue)
+					if (altitude!=Single.MinValue && value!=Single.MinValue)
 					{
 						value+=altitude;
 					}
-					else
+					else if (altitude!=Single.MinValue)
 					{
 						value=altitude;
 					}
