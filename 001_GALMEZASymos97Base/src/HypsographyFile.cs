@@ -126,9 +126,13 @@ namespace GALMEZA.Symos97.Base
         public override float GetAltitude(System.Drawing.PointF point)
         {
             float altitude = float.MinValue;
+            bool ownsReader = !IsInit;
+            if (ownsReader) System.Threading.Monitor.Enter(Locker);
+            try
+            {
             // When not initialised, the whole file is loaded into memory on every call and the
             // reader is closed again at the end.
-            if (!IsInit) 
+            if (ownsReader) 
             {
                 lock (Locker)
                 {
@@ -214,13 +218,18 @@ namespace GALMEZA.Symos97.Base
 
             // Only the reader opened by this call for a single lookup is closed; a stream that was
             // already initialised stays open.
-            if (!IsInit) 
+            if (ownsReader) 
             {
                 HypsographyReader.Close();
                 HypsographyFileStream.Close();
             }
 
             return (altitude == MissingAltitude)?float.MinValue:altitude;
+            }
+            finally
+            {
+                if (ownsReader) System.Threading.Monitor.Exit(Locker);
+            }
         }
 
         public override void Load(XmlNode node)
