@@ -131,6 +131,21 @@ namespace SYMOS97.Tests
         }
 
         [Fact]
+        public void IzolineOfFewerPointsThanNeighboursIsInterpolated()
+        {
+            ValuePointColl points = new ValuePointColl(2);
+            points.Add(0, 0, 0);
+            points.Add(100, 0, 100);
+
+            // With weights 1/d², the value 10 lies where the distance to the second point is three times
+            // that to the first, i.e. at most 25 from the first point; the nearest value would put it halfway.
+            List<RectangleF> segments = new IzolineGenerator().GetIzolines(new RectangleF(0, 50, 100, -100), 20, 12, points, 10);
+
+            Assert.NotEmpty(segments);
+            Assert.All(segments, s => Assert.True(s.X < 30 && s.X + s.Width < 30, s.ToString()));
+        }
+
+        [Fact]
         public void CoordinateRangeOfTwoSourcesAndThreePoints()
         {
             Project project = new Project();

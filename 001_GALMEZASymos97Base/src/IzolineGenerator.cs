@@ -31,14 +31,19 @@ namespace GALMEZA.Symos97.Base
                 _trianglKoef = trianglKoef;
                 _countOfNeightbor = countOfNeightbor;
 
+                ValuePoint[] knownPoints = valuePointColl.GetAsValuePointArray();
+                int neighborCount = knownPoints.Length > 0
+                                        ? Math.Min(countOfNeightbor, knownPoints.Length)
+                                        : countOfNeightbor;
+
                 _trianglePointArray = GenerateTrianglPointsArray(bounds, trianglKoef);
 
                 for (int i = 0; i < _trianglePointArray.Length; i++)
                 {
                     ValuePointWithDistance[] NeighborPointsArray =
-                        GenerateNeighborPointsArray(valuePointColl.GetAsValuePointArray(),
+                        GenerateNeighborPointsArray(knownPoints,
                                                     _trianglePointArray[i],
-                                                    countOfNeightbor);
+                                                    neighborCount);
 
                     CalculateTrianglPointValue(NeighborPointsArray, ref _trianglePointArray[i]);
                 }
