@@ -98,7 +98,11 @@ namespace GALMEZA.Symos97.Base
 		{
 			set
 			{
+				PollutionSourceGroup oldItem = m_ItemColl[index] as PollutionSourceGroup;
+				if (oldItem != null) oldItem.OnObjectChanged -= new ObjectChangedCallBack(item_OnObjectChanged);
 				m_ItemColl[index] = value as PollutionSourceGroup;
+				if (value != null) value.OnObjectChanged += new ObjectChangedCallBack(item_OnObjectChanged);
+				this.SetChange();
 			}
 			get
 			{
