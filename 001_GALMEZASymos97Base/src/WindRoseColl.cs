@@ -66,7 +66,18 @@ namespace GALMEZA.Symos97.Base
 		public WindRose this[int index] 
 		{
 			get {return this.m_ItemColl[index] as WindRose;}
-			set {this.m_ItemColl[index]=value ;}
+			set
+			{
+				WindRose old=this.m_ItemColl[index] as WindRose;
+				for(int i=0;i<this.m_ItemColl.Count;i++)
+					if(i!=index && ((WindRose)this.m_ItemColl[i]).Id==value.Id)
+						value.Id=System.Guid.NewGuid().ToString();
+				if(old!=null)
+					old.OnObjectChanged-=new ObjectChangedCallBack(item_OnObjectChanged);
+				this.m_ItemColl[index]=value ;
+				value.OnObjectChanged+=new ObjectChangedCallBack(item_OnObjectChanged);
+				this.SetChange();
+			}
 		}
 
 		/// <summary>
