@@ -99,7 +99,7 @@ namespace GALMEZA.Symos97.Base
 			foreach(WindRoseData item in this.m_ItemColl)
 			{
 				if (item.StabilityClass==stabilityClass)
-					returnColl.Add(item, false);
+					returnColl.m_ItemColl.Add(item);
 			}
 			return returnColl;
 		}
@@ -110,7 +110,7 @@ namespace GALMEZA.Symos97.Base
 			foreach(WindRoseData item in this.m_ItemColl)
 			{
 				if (item.WindSpeed==windSpeed)
-					returnColl.Add(item, false);
+					returnColl.m_ItemColl.Add(item);
 			}
 			return returnColl;
 		}
@@ -121,7 +121,7 @@ namespace GALMEZA.Symos97.Base
 			foreach(WindRoseData item in this.m_ItemColl)
 			{
 				if (item.Direction==direction)
-					returnColl.Add(item, false);
+					returnColl.m_ItemColl.Add(item);
 			}
 			return returnColl;
 		}
