@@ -174,9 +174,10 @@ namespace GALMEZA.DBFSupport
                         case 'F':
                             column = new DataColumn(fd.fieldName, typeof(Double));
                             break;
-                        // Type 'E' makes no new column, so the column from the previous field
-                        // would be added again, and a first field of this type leaves it null.
+                        // Type 'E' and any type not listed here get a String column.
                         case 'E':
+                        default:
+                            column = new DataColumn(fd.fieldName, typeof(String));
                             break;
                         case 'N':
                             // Zero decimals maps to Int32, and anything else maps to Decimal, so a
@@ -192,8 +193,8 @@ namespace GALMEZA.DBFSupport
                             break;
                     }
 
-                    // Add throws on a duplicate key, and the same column object reused after an
-                    // 'E' field already holds these keys.
+                    // Add throws on a duplicate key, and every field gets its own new column, so
+                    // each key is added once per column.
                     column.ExtendedProperties.Add(FIELD_LENGHT, (Int32)fd.fieldLen);
                     column.ExtendedProperties.Add(FIELD_PRECISION, (Int32)fd.count);
 
@@ -256,8 +257,9 @@ namespace GALMEZA.DBFSupport
                         dataArray[i] = dateTimeValue;
                         break;
                     case 'L':
-                        // Only 'Y' (89) counts as true, and 'T', 'y' or '?' all give false.
-                        dataArray[i] = recordReader.ReadByte() == 89;
+                        // 'Y', 'y', 'T' and 't' count as true, and anything else such as '?' gives false.
+                        Byte logicalValue = recordReader.ReadByte();
+                        dataArray[i] = logicalValue == 'Y' || logicalValue == 'y' || logicalValue == 'T' || logicalValue == 't';
                         break;
                     case 'F':
                         // Turning commas into dots lets comma-decimal files parse under the
@@ -269,8 +271,10 @@ namespace GALMEZA.DBFSupport
                         dataArray[i] = dblValue;
                         break;
                     case 'E':
-                        // 'E' fields read no bytes, so every later field in the record would be
-                        // decoded from the wrong offset.
+                    default:
+                        // Read as text, like the String column that Open makes for them, so the
+                        // later fields keep their offsets.
+                        dataArray[i] = this._Encoding.GetString(recordReader.ReadBytes(fd.fieldLen));
                         break;
                     case 'N':
                         String value = this._Encoding.GetString(recordReader.ReadBytes(fd.fieldLen)).Trim().Replace(",", ".");
