@@ -56,11 +56,18 @@ namespace GALMEZA.DBFSupport
             if (dataValue == DBNull.Value)
                 dataValue = "";
 
-            // Pads or truncates to exactly ColumnSize characters, so with size 5 "AB" becomes "AB
-            // " and "ABCDEFG" becomes "ABCDE". The length is counted in characters, so a
-            // multi-byte encoding can yield more bytes than ColumnSize.
+            // Pads or truncates to exactly ColumnSize bytes, so with size 5 "AB" becomes "AB
+            // " and "ABCDEFG" becomes "ABCDE". Characters are dropped from the end until the
+            // encoded value fits, and the rest of the column is filled with spaces.
             string value = Convert.ToString(dataValue).PadRight(ColumnSize, ' ').Substring(0, ColumnSize);
-            return encoding.GetBytes(value);
+            while (value.Length > 0 && encoding.GetByteCount(value) > ColumnSize)
+                value = value.Substring(0, value.Length - 1);
+            byte[] encoded = encoding.GetBytes(value);
+            byte[] result = new byte[ColumnSize];
+            for (int i = 0; i < result.Length; i++)
+                result[i] = 0x20;
+            Array.Copy(encoded, result, encoded.Length);
+            return result;
         }
     }
 }
