@@ -331,7 +331,7 @@ namespace GALMEZA.Symos97.GUI
 
                         ActionProgressed();
                     }
-                    else if (e.Button == MouseButtons.None)
+                    else if (e.Button == MouseButtons.None && m_Style == RubberTrackerStyle.LineContinual)
                     {
                         m_Rectangle.Width = (int)(x - m_Rectangle.X);
                         m_Rectangle.Height = (int)(y - m_Rectangle.Y);
@@ -467,7 +467,7 @@ namespace GALMEZA.Symos97.GUI
             {
                 if (newState == RubberTrackerState.NoAction)
                 {
-                    _Control1.Cursor = GetCursor();
+                    _Control1.Cursor = _CursorsDefault;
                 }
                 RubberTrackerState oldState = m_State;
                 m_State = newState;
