@@ -443,6 +443,7 @@ namespace GALMEZA.Symos97.GUI
                 return false;
             }
 
+            try {
             BinaryWriter binWriter = new BinaryWriter(fsOUT);
 
             // Zapis hlavicky do bin souboru
@@ -491,6 +492,11 @@ namespace GALMEZA.Symos97.GUI
             srIN.Close();
             fsOUT.Close();
             return true;
+            } catch {
+                srIN.Close();
+                fsOUT.Close();
+                throw;
+            }
         }
 
         /// <summary>
@@ -543,6 +549,7 @@ namespace GALMEZA.Symos97.GUI
                 return false;
             }
 
+            try {
             // Nacteni hodnot z hlavicky
             int NumberOfColumns = Convert.ToInt32(dimsLine[0].Trim());
             int NumberOfRows = Convert.ToInt32(dimsLine[1].Trim());
@@ -634,6 +641,11 @@ namespace GALMEZA.Symos97.GUI
             srIN.Close();
             fsOUT.Close();
             return true;
+            } catch {
+                srIN.Close();
+                fsOUT.Close();
+                throw;
+            }
         }
 
         private void butOk_Click(object sender, EventArgs e)
