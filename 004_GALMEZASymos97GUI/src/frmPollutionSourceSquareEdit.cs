@@ -546,11 +546,18 @@ namespace GALMEZA.Symos97.GUI
 
 		private void butOk_Click(object sender, System.EventArgs e)
 		{
+			double oldH = m_EditedItem.H;
+			double oldVs = m_EditedItem.Vs;
+			bool oldIsDeltaHSet = m_EditedItem.IsDeltaHSet;
+			double oldDeltaH = m_EditedItem.DeltaH;
+			double oldTs = m_EditedItem.ts;
+			double oldD = m_EditedItem.d;
+			double oldW0 = m_EditedItem.w0;
+			double oldY0 = m_EditedItem.Y0;
 			try
 			{
-				// Confirm runs first; if it throws, the message below is shown and the dialog
-				// stays open.
-				uscPollutionSourceEdit1.Confirm();
+				// Confirm runs once the values are accepted; if it throws, the message below is
+				// shown and the dialog stays open.
 				m_EditedItem.H = Convert.ToDouble(texH.Value);
 				m_EditedItem.Vs = Convert.ToDouble(texVs.Value);
 				m_EditedItem.IsDeltaHSet = cheIsDeltaHSet.Checked;
@@ -564,6 +571,7 @@ namespace GALMEZA.Symos97.GUI
 				// it.
 				if(m_EditedItem.IsVsValid())
 				{
+					uscPollutionSourceEdit1.Confirm();
 					DialogResult = DialogResult.OK;
 					Close();
 				}
@@ -572,13 +580,19 @@ namespace GALMEZA.Symos97.GUI
 					// Yes saves despite the mismatch; No leaves the dialog open for correction.
 					if(MessageBox.Show("Podle zadaných parametrů (d, w0, ts) je hodnota Vs (objem spalin) chybná.\n\nMám hodnoty přesto uložit?", "Kontrola parametrů", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
+						uscPollutionSourceEdit1.Confirm();
 						DialogResult = DialogResult.OK;
 						Close();
+					}
+					else
+					{
+						RestoreSpecialValues(oldH, oldVs, oldIsDeltaHSet, oldDeltaH, oldTs, oldD, oldW0, oldY0);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
+				RestoreSpecialValues(oldH, oldVs, oldIsDeltaHSet, oldDeltaH, oldTs, oldD, oldW0, oldY0);
 				MessageBox.Show(ex.Message, "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
@@ -603,6 +617,18 @@ namespace GALMEZA.Symos97.GUI
 		{
 			EnableDeltaHByIsDeltaHSet(cheIsDeltaHSet.Checked);
 			butOk.Enabled = true;		
+		}
+
+		private void RestoreSpecialValues(double h, double vs, bool isDeltaHSet, double deltaH, double ts, double d, double w0, double y0)
+		{
+			m_EditedItem.H = h;
+			m_EditedItem.Vs = vs;
+			m_EditedItem.IsDeltaHSet = isDeltaHSet;
+			m_EditedItem.DeltaH = deltaH;
+			m_EditedItem.ts = ts;
+			m_EditedItem.d = d;
+			m_EditedItem.w0 = w0;
+			m_EditedItem.Y0 = y0;
 		}
 
 		/// <summary>
