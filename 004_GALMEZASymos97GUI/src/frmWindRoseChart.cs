@@ -196,7 +196,7 @@ namespace GALMEZA.Symos97.GUI
 
 
 		/// <summary>
-		/// Reads and writes the chart control directly, not the value kept from the constructor.
+		/// Reads the chart control directly; writing also updates the value applied at Load.
 		/// </summary>
 		public GALMEZA.Symos97.Base.WindRose WindRose
 		{
@@ -206,6 +206,7 @@ namespace GALMEZA.Symos97.GUI
 			}
 			set
 			{
+				m_WindRose = value;
 				uscWindRoseChart1.WindRose = value;
 			}
 		}
@@ -231,8 +232,8 @@ namespace GALMEZA.Symos97.GUI
 			radStabilityClass.CheckedChanged += new System.EventHandler(radStabilityClass_CheckedChanged);
             
 			uscWindRoseChart1.DrawMode = GALMEZA.Symos97.GUI.uscWindRoseChart.DrawModeEnum.StabilityClass;
-			// This overwrites any WindRose assigned through the property before the form loads.
-			// With the parameterless constructor the value is null.
+			// This applies the WindRose from the constructor or the last property assignment.
+			// With the parameterless constructor and no assignment the value is null.
 			uscWindRoseChart1.WindRose = m_WindRose;
 
 			this.Cursor = Cursors.Default;
