@@ -297,6 +297,14 @@ namespace GALMEZA.Symos97.GUI
 		/// </summary>
 		private void butOk_Click(object sender, System.EventArgs e)
 		{
+			if (this.m_WindRose == null)
+			{
+				// Nastav navratovy kod
+				DialogResult = DialogResult.OK;
+				// Uzavri dialog
+				Close();
+				return;
+			}
 			this.m_WindRose.Description = Convert.ToString(this.texDescription.Value);
 
       // The count depends only on which button is checked; the buttons' Tag values play no part.
