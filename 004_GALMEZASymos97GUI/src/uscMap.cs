@@ -470,6 +470,7 @@ namespace GALMEZA.Symos97.GUI
 			}
 			System.Drawing.Size size = new System.Drawing.Size((int)(_MapPicture.Width * ZoomCoefficient), (int)(_MapPicture.Height * ZoomCoefficient));
 			#region Gestion des layers d'overview
+			Bitmap oldPicture = _Picture;
 			_Picture = new Bitmap(_MapPicture,size);
 			
 			
@@ -478,6 +479,7 @@ namespace GALMEZA.Symos97.GUI
 			graph.Dispose();
 			picMap.Size = _Picture.Size;
 			picMap.Image = _Picture;
+			if (oldPicture != null) oldPicture.Dispose();
 			picMap.Refresh();
 			#endregion end
 		
