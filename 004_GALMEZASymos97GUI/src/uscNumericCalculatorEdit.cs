@@ -176,6 +176,11 @@ namespace GALMEZA.Symos97.GUI
 
 		public void RefreshData()
 		{
+			if (this._NumericCalculator == null)
+			{
+				this.EnabledChange();
+				return;
+			}
 			this.texCoefficient.Value = this._NumericCalculator.Coefficient;
 			this.texConstant.Value    = this._NumericCalculator.Constant;
 			this.cheEnabled.Checked   = this._NumericCalculator.Enabled;
