@@ -58,7 +58,6 @@ namespace GALMEZA.Symos97.GUI {
                     case Quadrant.Quadrant4_IV: app = Quadrant.Quadrant1_I; break;
                     default: app = _Quadrant; break;
                 }
-                app = _Quadrant;
             }
 
             // Only the label whose Tag equals app stays visible. If no Tag matches, all of them
