@@ -425,7 +425,7 @@ namespace GALMEZA.Symos97.GUI
 		{			
 			m_Project.HypsographyBaseColl.InitBeforeGetAltitude();
 			if (OnStartEvent != null)
-				OnStartEvent(this, SimulationEngine);
+				Invoke(new MethodInvoker(delegate { OnStartEvent(this, SimulationEngine); }));
 
 			GALMEZA.Symos97.Base.SimulationEngine_Base simulationEngine = e.Argument as GALMEZA.Symos97.Base.SimulationEngine_Base;
 			try 
@@ -436,7 +436,7 @@ namespace GALMEZA.Symos97.GUI
 			} 
 			catch(Exception ex) 
 			{
-				MessageBox.Show(ex.Message,"Chyba",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				e.Result = ex;
 			}
 		}
 
