@@ -319,7 +319,7 @@ namespace GALMEZA.Symos97.GUI
 		{
 			// The edit accepts only the open interval (-360; 360) and resets to 1 on error;
 			// Convert.ToInt32 rounds half to even, so 12.5 becomes 12 and 13.5 becomes 14.
-			if (m_SimulationParameters != null && !m_ReadOnly)
+			if (m_SimulationParameters != null && !m_ReadOnly && !Convert.IsDBNull(texWindRoseAngularRotation.Value))
 				m_SimulationParameters.WindRoseAngularRotation = Convert.ToInt32(texWindRoseAngularRotation.Value);
 		}
 
