@@ -148,7 +148,7 @@ namespace GALMEZA.Symos97.GUI
         {
             // Confirm first so FileName is stored before GetImage reads it.
             Confirm();
-            Image im = this._EditedItem.GetImage();
+            Image im = this._EditedItem == null ? null : this._EditedItem.GetImage();
             if (im == null)
             {
                 this.uscMap1.MapPicture = null;
