@@ -142,6 +142,7 @@ namespace GALMEZA.Symos97.GUI
             // Old series are removed first, so a refresh replaces rather than adds, and with no
             // wind rose the chart is left without series.
             chaChart.ChartGroups.Group0.ChartData.SeriesList.Clear();
+            chaChart.ChartArea.AxisX.ValueLabels.Clear();
 
             if (m_WindRose != null)
             {
