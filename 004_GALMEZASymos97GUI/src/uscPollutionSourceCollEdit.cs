@@ -613,11 +613,11 @@ namespace GALMEZA.Symos97.GUI
 			{
 				try
 				{
-					usc.Confirm();
-					PollutionSourcePoint point = item as PollutionSourcePoint;
-					if (point == null || point.IsVsValid() || MessageBox.Show(frm, "Podle zadaných parametrů (d, w0, ts) je hodnota Vs (objem spalin) chybná.\n\nMám hodnoty přesto uložit?",
+					// Zdroj se změní až po potvrzení, takže Storno po odpovědi Ne nic nezapíše.
+					if (!(item is PollutionSourcePoint) || usc.IsVsValid() || MessageBox.Show(frm, "Podle zadaných parametrů (d, w0, ts) je hodnota Vs (objem spalin) chybná.\n\nMám hodnoty přesto uložit?",
 						"Kontrola parametrů", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
+						usc.Confirm();
 						frm.DialogResult = DialogResult.OK;
 					}
 				}

@@ -315,6 +315,14 @@ namespace GALMEZA.Symos97.GUI
 		}
 
 		/// <summary>
+		/// Vs z polí nepřekračuje teoretické maximum podle d, w0 a ts (jako PollutionSourcePoint.IsVsValid)
+		/// </summary>
+		public bool IsVsValid()
+		{
+			return Convert.ToDouble(texVs.Value) <= PollutionSource.MaxVsTheoretic(Convert.ToDouble(texD.Value), Convert.ToDouble(texW0.Value), Convert.ToDouble(texTs.Value));
+		}
+
+		/// <summary>
 		/// Pouze prohlížení (pole nelze měnit)
 		/// </summary>
 		public bool ReadOnly
