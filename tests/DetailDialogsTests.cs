@@ -15,7 +15,7 @@ using static SYMOS97.Tests.TestProject;
 namespace SYMOS97.Tests
 {
 	/// <summary>
-	/// Detailní dialogy (jobs 7, 8, 11): veličina, prachová skupina, emise prachu ze zdroje
+	/// Detailní dialogy: veličina, prachová skupina, emise prachu ze zdroje
 	/// </summary>
 	public class DetailDialogsTests
 	{

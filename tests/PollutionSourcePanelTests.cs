@@ -8,7 +8,7 @@ using static SYMOS97.Tests.TestProject;
 namespace SYMOS97.Tests
 {
 	/// <summary>
-	/// Panel "Zdroje" (job 11): přidání bodového zdroje a filtr podle skupiny
+	/// Panel "Zdroje": přidání bodového zdroje a filtr podle skupiny
 	/// </summary>
 	public class PollutionSourcePanelTests
 	{

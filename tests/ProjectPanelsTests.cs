@@ -12,7 +12,7 @@ using static SYMOS97.Tests.TestProject;
 namespace SYMOS97.Tests
 {
 	/// <summary>
-	/// Panely "Popis projektu" (job 4), "Výškopisy" (job 5), "Skupiny zdrojů" (job 9) a "Shluky zdrojů" (job 10)
+	/// Panely "Popis projektu", "Výškopisy", "Skupiny zdrojů" a "Shluky zdrojů"
 	/// </summary>
 	public class ProjectPanelsTests
 	{
