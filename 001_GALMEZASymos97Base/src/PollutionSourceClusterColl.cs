@@ -70,21 +70,21 @@ namespace GALMEZA.Symos97.Base
 			{
 				// Set to true once an item with the same Id is found. Only then is the new item
 				// skipped.
-				bool isMissing = false;
+				bool isPresent = false;
 
 				foreach (PollutionSourceCluster actitem in m_ItemColl)
 				{
 					if (actitem.Id==item.Id)
 					{
-						isMissing = true;
+						isPresent = true;
 						break;
 					}
 				}
 				
 
 				// přídání pokud chybí
-				if (!isMissing) this.Add(item);
-				return !isMissing;
+				if (!isPresent) this.Add(item);
+				return !isPresent;
 			}
 			return false;
 		}

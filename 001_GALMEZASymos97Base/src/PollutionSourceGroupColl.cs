@@ -54,19 +54,19 @@ namespace GALMEZA.Symos97.Base
 			// tells the caller which case happened.
 			if (item!=null)
 			{
-				bool isMissing = false;
+				bool isPresent = false;
 
 				foreach (PollutionSourceGroup actitem in m_ItemColl)
 				{
 					if (actitem.Id==item.Id)
 					{
-						isMissing = true;
+						isPresent = true;
 						break;
 					}
 				}
 
 				// přídání pokud chybí
-				if (!isMissing) this.Add(item);
+				if (!isPresent) this.Add(item);
 			}
 		}
 
