@@ -152,13 +152,13 @@ namespace GALMEZA.Symos97.Base
             XmlNode rootNode = node.SelectSingleNode(PollutionSourceWithComponentColl.nodeKeyGeneral);
             if (rootNode != null)
             {
-                foreach (XmlNode nodeXYZ in XmlPersistency.GetNodeListForArrayList(rootNode))
-                    if (nodeXYZ.ChildNodes.Count > 0)
+                foreach (XmlNode itemNode in XmlPersistency.GetNodeListForArrayList(rootNode))
+                    if (itemNode.ChildNodes.Count > 0)
                     {
-                        PollutionSourceWithComponent item = this.InstanceFactory(nodeXYZ.ChildNodes[0]);
+                        PollutionSourceWithComponent item = this.InstanceFactory(itemNode.ChildNodes[0]);
                         if (item != null)
                         {
-                            item.Load(nodeXYZ, pollutionSourceColl, emissionComponentColl, dustGroupColl);
+                            item.Load(itemNode, pollutionSourceColl, emissionComponentColl, dustGroupColl);
                             // Items whose references could not be resolved against the passed
                             // collections are dropped without error.
                             if (item.IsValid)
