@@ -75,7 +75,7 @@ namespace GALMEZA.Symos97.Base
 		{
 			get { return m_Value; }
 			// Values outside 0..MaxValue are handled by SetValue, using the name "Četnost".
-			set { SetValue(ref m_Value,value,"Četnost", 0, MaxValue); }
+			set { SetValue(ref m_Value,value,"Četnost", MinValue, MaxValue); }
 		}
 		
 		/// <summary>
