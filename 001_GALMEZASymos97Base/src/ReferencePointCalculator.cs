@@ -205,7 +205,7 @@ namespace GALMEZA.Symos97.Base
 
             if (WindRose.IsStandardCombination(stabilityClass.StabilityClassIndex, windSpeed.Speed))
             {
-                double windFequency = windFequency 
+                double windFequency
                     = recalculateWindRose[stabilityClass, windSpeed, angle];
                 if (windFequency != 0)
                 {

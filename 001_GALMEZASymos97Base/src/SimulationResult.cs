@@ -54,8 +54,7 @@ namespace GALMEZA.Symos97.Base {
         /// </summary>
         public SimulationResult(EmissionComponent emissionComponent, SimulationParameters simulationParameters, string task,
                 string simulationEngineName, string projectId) {
-            Guid g = Guid.NewGuid();
-            this.m_Id = g.ToString();
+            this.m_Id = Guid.NewGuid().ToString();
             this.m_ProjectId = string.Empty;
             this.m_Task = string.Empty;
             this.m_FileName = string.Empty;
