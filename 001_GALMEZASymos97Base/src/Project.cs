@@ -504,8 +504,6 @@ namespace GALMEZA.Symos97.Base
 
         public CoordinateRange GetCoordinateRange()
         {
-            CoordinateRange.GetCoordinateRange(m_PollutionSourceColl, m_ReferencePointColl);
-
             return CoordinateRange.GetCoordinateRange(m_PollutionSourceColl, m_ReferencePointColl);
         }
 

@@ -182,16 +182,14 @@ namespace GALMEZA.Symos97.Base
 
         public virtual void Save(XmlNode node)
         {
-            XmlNode resultNode = node;
-            XmlDocument doc = node.OwnerDocument;
-            MyXml.SetAttribute(resultNode, attrKeyReferencePointId, m_ReferencePoint.Id);
+            MyXml.SetAttribute(node, attrKeyReferencePointId, m_ReferencePoint.Id);
             if (m_ExceedingTimeColl != null)
             {
-                m_ExceedingTimeColl.Save(resultNode);
+                m_ExceedingTimeColl.Save(node);
             }
             if (m_QuotientOfSourceGroup != null)
             {
-                m_QuotientOfSourceGroup.Save(resultNode);
+                m_QuotientOfSourceGroup.Save(node);
             }
             // Marks the result as unchanged, since the saved XML now matches it.
             SetChange(false);
@@ -312,8 +310,6 @@ namespace GALMEZA.Symos97.Base
                 // Item nodes without child elements are skipped and produce no result.
                 if (itemNode.ChildNodes.Count > 0)
                 {
-                    String referencePointId = MyXml.GetAttribute(itemNode, "referencePointId", String.Empty);
-                    ReferencePoint referencePoint = referencePointColl.GetFor(referencePointId);
                     Result result = InstanceFactory(className, node);
                     if (result == null)
                     {
@@ -485,7 +481,6 @@ namespace GALMEZA.Symos97.Base
         public override void Save(XmlNode node)
         {
             base.Save(node);
-            XmlNode resultNode = node;
             XmlDocument doc = node.OwnerDocument;
             XmlNode resultWithCMNode = doc.CreateNode(XmlNodeType.Element, nodeKeyGeneral, String.Empty);
             m_ConcentrationWithCMColl.Save(resultWithCMNode);
@@ -669,7 +664,6 @@ namespace GALMEZA.Symos97.Base
         void IXmlPersistency.Save(XmlNode node)
         {
             base.Save(node);
-            XmlNode resultNode = node;
             XmlDocument doc = node.OwnerDocument;
             XmlNode resultWithMaxNode = doc.CreateNode(XmlNodeType.Element, nodeKeyGeneral, String.Empty);
             MyXml.SetAttribute(resultWithMaxNode, attrKeyAverageConcentration, m_AverageConcentration);

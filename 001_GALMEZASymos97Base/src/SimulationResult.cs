@@ -168,10 +168,10 @@ namespace GALMEZA.Symos97.Base {
             xmlDocument.DocumentElement.AppendChild(node);
             // Reference points, groups, wind rose and component are saved to the document root,
             // because Import reads them back from there.
-            project.ReferencePointColl.Save((XmlNode)xmlDocument.DocumentElement);
+            project.ReferencePointColl.Save(xmlDocument.DocumentElement);
             project.PollutionSourceGroupColl.Save(xmlDocument.DocumentElement);
-            this.EmissionComponent.WindRose.Save((XmlNode)xmlDocument.DocumentElement);
-            this.EmissionComponent.Save((XmlNode)xmlDocument.DocumentElement);
+            this.EmissionComponent.WindRose.Save(xmlDocument.DocumentElement);
+            this.EmissionComponent.Save(xmlDocument.DocumentElement);
             // Results are saved last, under the SimulationResult node.
             this.m_ResultColl.Save(node);
             // FileMode.Create overwrites an existing file with the same name.
@@ -231,15 +231,15 @@ namespace GALMEZA.Symos97.Base {
                 }
                 fs.Close();
             }
-            // Loads the header first, which also sets IsOnlyNotation to true. Line 540 clears that
-            // flag once the results are read.
+            // Loads the header first, which also sets IsOnlyNotation to true. The end of this method
+            // clears that flag once the results are read.
             this.Load(xmlDocument.DocumentElement);
             ReferencePointColl referencePointColl = new ReferencePointColl();
-            referencePointColl.Load((XmlNode)xmlDocument.DocumentElement);
+            referencePointColl.Load(xmlDocument.DocumentElement);
             PollutionSourceGroupColl pollutionSourceGroupColl = new PollutionSourceGroupColl();
             pollutionSourceGroupColl.Load(xmlDocument.DocumentElement);
             WindRose windRose = new WindRose();
-            windRose.Load((XmlNode)xmlDocument.DocumentElement);
+            windRose.Load(xmlDocument.DocumentElement);
             // The wind rose is replaced with the one saved in the file, and results are bound to
             // it and to the saved points and groups.
             windRose.StabilityClassColl.SetSymos97Index(); // tohle je hack - vysledky Symos97 maji spravne hodnoty standardnich radku StabilityClass (Symos97 index <> 0)
