@@ -87,7 +87,7 @@ namespace GALMEZA.Symos97.Base
             get { return m_Altitude; }
             // Setting the altitude range-checks the value to the interval from -100 to 9000. The
             // name string is passed along with the value.
-            set { SetValue(ref m_Altitude, value, "Výška", -100, 9000);}
+            set { SetValue(ref m_Altitude, value, "Výška", Project.MinAltitude, Project.MaxAltitude);}
         }
         public double Alfa 
         {
