@@ -31,8 +31,7 @@ namespace GALMEZA.Symos97.Base
 			IEnumerator enumerator = concentrationColl.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
-				double tmp = (double)enumerator.Current;
-				m_ItemColl.Add(new ExceedingTime(tmp));
+				m_ItemColl.Add(new ExceedingTime((double)enumerator.Current));
 			}
 		}
 		

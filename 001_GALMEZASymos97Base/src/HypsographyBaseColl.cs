@@ -377,7 +377,7 @@ namespace GALMEZA.Symos97.Base
 					{
                         // Each value is stored at the lower-left corner of its cell. With the
                         // example above, the first row lands at Y 210 and X 100, 110 and 120.
-                        item.AltitudePointColl.Add(new AltitudePoint(new PointF((float)item.Bounds.Left + x * item.CellSize.Width, (float)item.Bounds.Top - (y + 1) * item.CellSize.Height), Convert.ToSingle(items[x], System.Globalization.NumberFormatInfo.InvariantInfo)));
+                        item.AltitudePointColl.Add(new AltitudePoint(new PointF(item.Bounds.Left + x * item.CellSize.Width, item.Bounds.Top - (y + 1) * item.CellSize.Height), Convert.ToSingle(items[x], System.Globalization.NumberFormatInfo.InvariantInfo)));
 					}
 				}
 				sr.Close();
@@ -428,13 +428,11 @@ namespace GALMEZA.Symos97.Base
 					throw new ArgumentException(string.Format("Příliš mnoho buněk pro interní výškopis (max. 100000 ).\nPoužijte výškopis v souboru."));
 				}
 			
-				float xPLeftLow=xLeftLow;
-				float yPLeftLow=yLeftLow;
 				// cellSize is the node spacing, so Bounds spans nCols * cellSize, one spacing
 				// wider than xmax - xmin.
 				float cellSize=(xRightTop-xLeftLow)/(nCols-1);
                 HypsographyInternal item = new HypsographyInternal();
-                item.Bounds = new RectangleF(xPLeftLow, yPLeftLow + nRows * cellSize, nCols * cellSize, -1 * nRows * cellSize);
+                item.Bounds = new RectangleF(xLeftLow, yLeftLow + nRows * cellSize, nCols * cellSize, -1 * nRows * cellSize);
                 item.CellSize = new RectangleF(0, 0, cellSize, cellSize);
 				item.Name="Importován z TXT souboru (typ Surfer)";
 				item.AltitudePointColl.Clear();
@@ -478,7 +476,7 @@ namespace GALMEZA.Symos97.Base
 						for(int x=0;x<countLastRow;x++)
 						{
 							item.AltitudePointColl.Add(
-                                new AltitudePoint(new PointF((float)item.Bounds.Left + (x + 10 * i) * item.CellSize.Width, (float)item.Bounds.Top - (y + 1) * item.CellSize.Height), Convert.ToSingle(items[x], System.Globalization.NumberFormatInfo.InvariantInfo))
+                                new AltitudePoint(new PointF(item.Bounds.Left + (x + 10 * i) * item.CellSize.Width, item.Bounds.Top - (y + 1) * item.CellSize.Height), Convert.ToSingle(items[x], System.Globalization.NumberFormatInfo.InvariantInfo))
                                 );
 						}
 						
