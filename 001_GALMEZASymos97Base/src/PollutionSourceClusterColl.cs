@@ -109,7 +109,7 @@ namespace GALMEZA.Symos97.Base
 		{
 			set
 			{
-				m_ItemColl[index] = value as PollutionSourceCluster;
+				m_ItemColl[index] = value;
 			}
 			get
 			{

@@ -100,7 +100,7 @@ namespace GALMEZA.Symos97.Base
 			{
 				PollutionSourceGroup oldItem = m_ItemColl[index] as PollutionSourceGroup;
 				if (oldItem != null) oldItem.OnObjectChanged -= new ObjectChangedCallBack(item_OnObjectChanged);
-				m_ItemColl[index] = value as PollutionSourceGroup;
+				m_ItemColl[index] = value;
 				if (value != null) value.OnObjectChanged += new ObjectChangedCallBack(item_OnObjectChanged);
 				this.SetChange();
 			}
