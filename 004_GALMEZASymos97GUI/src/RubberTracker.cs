@@ -319,8 +319,8 @@ namespace GALMEZA.Symos97.GUI
                 case RubberTrackerState.Create:
                     if (e.Button == MouseButtons.Left && m_StartPointIsSetting == true)
                     {
-                        m_Rectangle.Width = (int)(x - m_Rectangle.X);
-                        m_Rectangle.Height = (int)(y - m_Rectangle.Y);
+                        m_Rectangle.Width = x - m_Rectangle.X;
+                        m_Rectangle.Height = y - m_Rectangle.Y;
 
                         // Erase the previous outline first, then draw the new one. Reversing this
                         // order, or skipping the erase, leaves stale XOR lines on screen.
@@ -333,8 +333,8 @@ namespace GALMEZA.Symos97.GUI
                     }
                     else if (e.Button == MouseButtons.None && m_Style == RubberTrackerStyle.LineContinual)
                     {
-                        m_Rectangle.Width = (int)(x - m_Rectangle.X);
-                        m_Rectangle.Height = (int)(y - m_Rectangle.Y);
+                        m_Rectangle.Width = x - m_Rectangle.X;
+                        m_Rectangle.Height = y - m_Rectangle.Y;
 
                         RubberDraw(m_LastRectangle);
                         RubberDraw(m_Rectangle);
@@ -367,16 +367,16 @@ namespace GALMEZA.Symos97.GUI
                                 m_Rectangle.X = x;
                                 break;
                             case EditMode.SizeSE:
-                                m_Rectangle.Width = (int)(x - m_Rectangle.X);
-                                m_Rectangle.Height = (int)(y - m_Rectangle.Y);
+                                m_Rectangle.Width = x - m_Rectangle.X;
+                                m_Rectangle.Height = y - m_Rectangle.Y;
                                 break;
                             case EditMode.SizeNE:
                                 m_Rectangle.Height = m_Rectangle.Bottom - y;
                                 m_Rectangle.Y = y;
-                                m_Rectangle.Width = (int)(x - m_Rectangle.X);
+                                m_Rectangle.Width = x - m_Rectangle.X;
                                 break;
                             case EditMode.SizeSW:
-                                m_Rectangle.Height = (int)(y - m_Rectangle.Y);
+                                m_Rectangle.Height = y - m_Rectangle.Y;
                                 m_Rectangle.Width = m_Rectangle.Right - x;
                                 m_Rectangle.X = x;
                                 break;
@@ -385,14 +385,14 @@ namespace GALMEZA.Symos97.GUI
                                 m_Rectangle.Y = y;
                                 break;
                             case EditMode.SizeS:
-                                m_Rectangle.Height = (int)(y - m_Rectangle.Y);
+                                m_Rectangle.Height = y - m_Rectangle.Y;
                                 break;
                             case EditMode.SizeW:
                                 m_Rectangle.Width = m_Rectangle.Right - x;
                                 m_Rectangle.X = x;
                                 break;
                             case EditMode.SizeE:
-                                m_Rectangle.Width = (int)(x - m_Rectangle.X);
+                                m_Rectangle.Width = x - m_Rectangle.X;
                                 break;
                         }
                         RubberDraw(m_Rectangle);
@@ -448,11 +448,9 @@ namespace GALMEZA.Symos97.GUI
             Rectangle VisibleRectangle;
             Point DisplacedPoint;
             Size VisibleSize;
-            Rectangle myDisplayRectangle = _Control2.DisplayRectangle;
-            DisplacedPoint = new Point(-myDisplayRectangle.Left, -_Control2.DisplayRectangle.Top);
+            DisplacedPoint = new Point(-_Control2.DisplayRectangle.Left, -_Control2.DisplayRectangle.Top);
             {
-                Rectangle withBlock = _Control2.ClientRectangle;
-                VisibleSize = new Size(withBlock.Width, _Control2.ClientRectangle.Height);
+                VisibleSize = new Size(_Control2.ClientRectangle.Width, _Control2.ClientRectangle.Height);
                 VisibleRectangle = new Rectangle(DisplacedPoint, VisibleSize);
                 return VisibleRectangle;
             }
@@ -840,12 +838,12 @@ namespace GALMEZA.Symos97.GUI
         {
             if ((rectangle.Width < 0))
             {
-                rectangle.X = (int)(rectangle.X + rectangle.Width);
+                rectangle.X = rectangle.X + rectangle.Width;
                 rectangle.Width = -rectangle.Width;
             }
             if ((rectangle.Height < 0))
             {
-                rectangle.Y = (int)(rectangle.Y + rectangle.Height);
+                rectangle.Y = rectangle.Y + rectangle.Height;
                 rectangle.Height = -rectangle.Height;
             }
             return rectangle;
@@ -876,10 +874,7 @@ namespace GALMEZA.Symos97.GUI
         }
         private static bool Contains(Rectangle rectangle, Rectangle rectangleIn)
         {
-            Rectangle rect;
-
-            rect = NormalizeRectangle(rectangleIn);
-            return NormalizeRectangle(rectangle).Contains(rect);
+            return NormalizeRectangle(rectangle).Contains(NormalizeRectangle(rectangleIn));
         }
         /// <summary>
         /// Perpendicular distance from the point to the straight line through X,Y and Right,Bottom.
