@@ -182,7 +182,7 @@ namespace GALMEZA.Symos97.GUI
 			{
 				// Color equality also compares named-colour state, so Color.Red does not match
 				// Color.FromArgb(255, 0, 0).
-				if (((ValueLayerDesign)_ItemColl[i]).Color == color)
+				if (_ItemColl[i].Color == color)
 					return i;
 			}
 			return -1;

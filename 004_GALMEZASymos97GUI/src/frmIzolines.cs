@@ -372,7 +372,7 @@ namespace GALMEZA.Symos97.GUI
 
         private void ShowCurrentZoom()
         {
-            texZoom.Text = texZoom.Text = String.Format("{0}%", uscMap1.Zoom);
+            texZoom.Text = String.Format("{0}%", uscMap1.Zoom);
             texZoom.SelectAll();
         }
 

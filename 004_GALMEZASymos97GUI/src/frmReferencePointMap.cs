@@ -194,7 +194,7 @@ namespace GALMEZA.Symos97.GUI
 
         private void ShowCurrentZoom()
         {
-            texZoom.Text = texZoom.Text = string.Format("{0}%", uscMap1.Zoom);
+            texZoom.Text = string.Format("{0}%", uscMap1.Zoom);
             texZoom.SelectAll();
         }
 
@@ -273,7 +273,7 @@ namespace GALMEZA.Symos97.GUI
             {
                 // Hands the map its own bitmap copy; with no situation image the map keeps the
                 // picture it was built with.
-                uscMap1.MapPicture = new Bitmap((Image)image);
+                uscMap1.MapPicture = new Bitmap(image);
                 uscMap1.MapBounds = _SituationMap.Bounds;
             }
 		}
@@ -328,7 +328,7 @@ namespace GALMEZA.Symos97.GUI
             // Each mode item copies its caption and icon onto the split button so it shows the
             // active mode.
             butCurrentMode.Text = ((ToolStripMenuItem)sender).Text;
-            butCurrentMode.Image = (Image)((ToolStripMenuItem)sender).Image;
+            butCurrentMode.Image = ((ToolStripMenuItem)sender).Image;
             butCurrentMode.ImageTransparentColor = ((ToolStripMenuItem)sender).ImageTransparentColor;
 
             uscMap1.InputMode = _UpdateInputMode;
@@ -339,7 +339,7 @@ namespace GALMEZA.Symos97.GUI
         private void NewPoint_Click(object sender, EventArgs e)
         {
             butCurrentMode.Text = ((ToolStripMenuItem)sender).Text;
-            butCurrentMode.Image = (Image)((ToolStripMenuItem)sender).Image;
+            butCurrentMode.Image = ((ToolStripMenuItem)sender).Image;
             butCurrentMode.ImageTransparentColor = ((ToolStripMenuItem)sender).ImageTransparentColor;
 
             uscMap1.InputMode = uscMap.InputModeEnum.CreatePoint;
@@ -350,7 +350,7 @@ namespace GALMEZA.Symos97.GUI
         private void butCreateReferencePointGroup_Click(object sender, EventArgs e)
         {
             butCurrentMode.Text = ((ToolStripMenuItem)sender).Text;
-            butCurrentMode.Image = (Image)((ToolStripMenuItem)sender).Image;
+            butCurrentMode.Image = ((ToolStripMenuItem)sender).Image;
             butCurrentMode.ImageTransparentColor = ((ToolStripMenuItem)sender).ImageTransparentColor;
 
             uscMap1.InputMode = uscMap.InputModeEnum.CreateRectangle;
@@ -361,7 +361,7 @@ namespace GALMEZA.Symos97.GUI
         private void butRead_Click(object sender, EventArgs e)
         {
             butCurrentMode.Text = ((ToolStripMenuItem)sender).Text;
-            butCurrentMode.Image = (Image)((ToolStripMenuItem)sender).Image;
+            butCurrentMode.Image = ((ToolStripMenuItem)sender).Image;
             butCurrentMode.ImageTransparentColor = ((ToolStripMenuItem)sender).ImageTransparentColor;
 
             uscMap1.InputMode = uscMap.InputModeEnum.None;
