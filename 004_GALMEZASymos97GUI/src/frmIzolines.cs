@@ -532,24 +532,24 @@ namespace GALMEZA.Symos97.GUI
             {
                 // FilterIndex is 1-based and follows the order of the Filter entries. PNG is the
                 // fallback for any other index.
-                ImageFormat stc = ImageFormat.Png;
+                ImageFormat format = ImageFormat.Png;
                 switch (saveFileDialog.FilterIndex)
                 {
                     case 1:
-                        stc = ImageFormat.Bmp;
+                        format = ImageFormat.Bmp;
                         break;
                     case 2:
-                        stc = ImageFormat.Gif;
+                        format = ImageFormat.Gif;
                         break;
                     case 3:
-                        stc = ImageFormat.Jpeg;
+                        format = ImageFormat.Jpeg;
                         break;
                     case 4:
-                        stc = ImageFormat.Png;
+                        format = ImageFormat.Png;
                         break;
                 }
                 // Saves the composed picture, so all overlays drawn so far are included.
-                uscMap1.Picture.Save(saveFileDialog.FileName, stc);
+                uscMap1.Picture.Save(saveFileDialog.FileName, format);
             }
         }
 

@@ -262,7 +262,7 @@ namespace GALMEZA.Symos97.GUI
             }
         }
 
-        private void frmPollutionSourceMap_Load(object sender, System.EventArgs e)
+        private void frmReferencePointMap_Load(object sender, System.EventArgs e)
 		{
             // Settings are loaded before first display and saved on close, so appearance persists
             // between sessions.
@@ -488,12 +488,12 @@ namespace GALMEZA.Symos97.GUI
             }
         }
 
-        private void frmPollutionSourceMap_Activated(object sender, EventArgs e)
+        private void frmReferencePointMap_Activated(object sender, EventArgs e)
         {
             this.Opacity = _MapSettings.ActivateOpacity;
         }
 
-        private void frmPollutionSourceMap_Deactivate(object sender, EventArgs e)
+        private void frmReferencePointMap_Deactivate(object sender, EventArgs e)
         {
             this.Opacity = _MapSettings.DeactivateOpacity;
         }
@@ -837,10 +837,10 @@ namespace GALMEZA.Symos97.GUI
             this.helpProvider1.SetShowHelp(this, true);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Situační mapa - referenční body";
-            this.Deactivate += new System.EventHandler(this.frmPollutionSourceMap_Deactivate);
+            this.Deactivate += new System.EventHandler(this.frmReferencePointMap_Deactivate);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmReferencePointMap_FormClosed);
-            this.Load += new System.EventHandler(this.frmPollutionSourceMap_Load);
-            this.Activated += new System.EventHandler(this.frmPollutionSourceMap_Activated);
+            this.Load += new System.EventHandler(this.frmReferencePointMap_Load);
+            this.Activated += new System.EventHandler(this.frmReferencePointMap_Activated);
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();
             this.statusStrip1.ResumeLayout(false);
