@@ -640,14 +640,14 @@ namespace GALMEZA.Symos97.GUI
 				int step = m_SimulationResult.SimulationParameters.SegmentStep;
 				// Sampling step along the line to the reference point. It is SegmentStep while the
 				// distance is at least four steps, otherwise a quarter of the distance, so short
-				// distances still get about four intervals. With step 100 and distance 250, j =
-				// 62.5; with distance 1000, j = 100.
-				double j = tdz.Distance >= step * 4 ? step : tdz.Distance / 4f;
+				// distances still get about four intervals. With step 100 and distance 250, pointStep =
+				// 62.5; with distance 1000, pointStep = 100.
+				double pointStep = tdz.Distance >= step * Base.TDZColl.MinSubPointCount ? step : tdz.Distance / Base.TDZColl.MinSubPointCount;
 
 				// Vypsat profil
 				//
                 PointF[] points = GALMEZA.Library.MyGeo.GetPointsForIntegral(pollutionSource.Location, 
-															referencePoint.Location, j);
+															referencePoint.Location, pointStep);
                 
                 // The series was already cleared, so with no sampled points the chart stays empty
                 // and both labels are hidden.
