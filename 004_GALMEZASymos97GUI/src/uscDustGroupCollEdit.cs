@@ -515,10 +515,10 @@ namespace GALMEZA.Symos97.GUI
 		{
 			foreach(C1.Win.C1FlexGrid.Row r in lisDustGroupColl.Rows)
 			{
-				GALMEZA.Symos97.Base.DustGroup bb = r.UserData as GALMEZA.Symos97.Base.DustGroup;
+				GALMEZA.Symos97.Base.DustGroup dustGroup = r.UserData as GALMEZA.Symos97.Base.DustGroup;
 				// Rows are matched by reference, so an equal but distinct group object is never
 				// found.
-				if (bb != null && bb == item)
+				if (dustGroup != null && dustGroup == item)
 				{
 					return r;
 				}
@@ -555,7 +555,7 @@ namespace GALMEZA.Symos97.GUI
 			{
 				// For a newly added group, opens the name editor so the user can type the name at
 				// once.
-				lisDustGroupColl.StartEditing(gridRow.Index,(int)0);	//Name
+				lisDustGroupColl.StartEditing(gridRow.Index,0);	//Name
 			}
 		}
 		#endregion

@@ -763,8 +763,7 @@ namespace GALMEZA.Symos97.GUI
       else if (colName == "WINDROSE" && ec != null)
       {
         // The wind rose is looked up by the text of the edited cell.
-        WindRose wr = m_WindRoseColl[Convert.ToString(lisItemColl.Rows[e.Row][e.Col])];
-        ec.WindRose = wr;
+        ec.WindRose = m_WindRoseColl[Convert.ToString(lisItemColl.Rows[e.Row][e.Col])];
       }
     }
 

@@ -387,7 +387,7 @@ namespace GALMEZA.Symos97.GUI
 		public void MapDrawCircle(Pen pen,PointF point,int radius)
 		{
 			Point p = MapToPoint(point);
-			p.Offset(-System.Convert.ToInt32(radius/2),-System.Convert.ToInt32(radius/2));
+			p.Offset(-radius/2,-radius/2);
 			Graphics graph = Graphics.FromImage(_Picture);
 			Rectangle rectangle = new Rectangle(p,new System.Drawing.Size(radius, radius));
 			graph.DrawEllipse(pen, rectangle);

@@ -749,7 +749,7 @@ namespace GALMEZA.Symos97.GUI
 		}
         #endregion
 
-        #region IProjectData Members
+        #region IProjectEdit Members
 
         public GALMEZA.Symos97.Base.Project	Project
 		{

@@ -36,7 +36,7 @@ namespace GALMEZA.Symos97.GUI
         {
             if (_EditedItem != null)
             {
-                _EditedItem.FileName = System.Convert.ToString(texFileName.Text);
+                _EditedItem.FileName = texFileName.Text;
                 // Width and height are right minus left and bottom minus top, and are kept even
                 // when negative. Left 1000 and right 200 give width -800, which is how a reversed
                 // axis is stored in Bounds.
