@@ -181,7 +181,7 @@ namespace GALMEZA.Exporting
 
                 // Text is inset 2 points from the column's left edge.
                 _Document.DrawStringHtml(String.Format(HEADER_FORMAT, Caption), Font_Header, Brush_Header_Text,
-                                         new RectangleF(_Left + 2, top, size.Width, size.Height));
+                                         new RectangleF(_Left + EXTRA_SPACE, top, size.Width, size.Height));
                 return top + size.Height;
             }
 
@@ -197,7 +197,7 @@ namespace GALMEZA.Exporting
                 SizeF objectSize = CalculateColumnSize(value);
 
                 _Document.DrawStringHtml(String.Format(_Format, value), Font_Data, Brush_Value_Text,
-                                         new RectangleF(_Left + 2, top, objectSize.Width, objectSize.Height));
+                                         new RectangleF(_Left + EXTRA_SPACE, top, objectSize.Width, objectSize.Height));
                 return objectSize.Height;
             }
 
