@@ -38,15 +38,12 @@ namespace GALMEZA.DBFSupport
         /// <returns>Output format value.</returns>
 		internal override byte[] GetValueParse(object dataValue, Encoding encoding)
         {
-            byte[] result;
-
             // if column value is null, store empty value in dbf.
             if (dataValue == DBNull.Value)
             {
                 // A null date is stored as eight spaces, matching the fixed 8-byte width of this
                 // column.
-                result = new byte[8] { 32, 32, 32, 32, 32, 32, 32, 32 }; // default date value '        '
-                return result;
+                return new byte[8] { 32, 32, 32, 32, 32, 32, 32, 32 }; // default date value '        '
             }
 
             // Strings and other convertible values are parsed here, and a value that cannot be
@@ -56,8 +53,7 @@ namespace GALMEZA.DBFSupport
             // Encoding.Default is used here rather than the encoding parameter. The digits are
             // ASCII, so 5 March 2021 gives the 8 bytes "20210305" in single-byte and UTF-8
             // encodings.
-            result = Encoding.Default.GetBytes(columnValue.ToString("yyyyMMdd"));
-            return result;
+            return Encoding.Default.GetBytes(columnValue.ToString("yyyyMMdd"));
         }
     }
 }

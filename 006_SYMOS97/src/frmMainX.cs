@@ -801,11 +801,11 @@ namespace SYMOS97
             if (newversion > currversion
                 && newversion.ToString() != SYMOS97.Properties.Settings.Default.NoQuestionVersion)
             {
-                var fff = new frmNewVersionDialog(currversion, newversion);
-                fff.ShowDialog();
+                var dialog = new frmNewVersionDialog(currversion, newversion);
+                dialog.ShowDialog();
 
                 // user ma príznak,že nechce otravy-lze uložit settings.
-                if (fff.NoQuestionVersion)
+                if (dialog.NoQuestionVersion)
                 {
                     SYMOS97.Properties.Settings.Default.NoQuestionVersion = newversion.ToString();
                     SYMOS97.Properties.Settings.Default.Save();
