@@ -665,6 +665,8 @@ namespace GALMEZA.Symos97.Base
 						// Only the main hypsography is interpolated; the others contribute their
 						// square value.
 						altitude=GetCalculatedAltitude(item,point,ref centerCellAltitude);
+						// Where interpolation fails at an edge, the square value of the main grid
+						// is taken instead.
 						if (altitude==Single.MinValue)
 						{
 							altitude=centerCellAltitude;
@@ -687,12 +689,6 @@ namespace GALMEZA.Symos97.Base
 						break;
 					}
 				}
-			}
-			// Reached when interpolation failed at an edge; centerCellAltitude then holds the
-			// square value of the main grid.
-			if (value==Single.MinValue)
-			{
-				value=centerCellAltitude;
 			}
 			return value;
 		}
