@@ -79,5 +79,22 @@ namespace SYMOS97.Tests
             Assert.Equal(3, reader.RowCount);
             reader.Close();
         }
+
+        /// <summary>
+        /// An Int64 column is written as N(19,0); a value beyond the Int32 range is read back whole.
+        /// </summary>
+        [Fact]
+        public void WideIntegerFieldIsReadBack()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("pocet", typeof(long));
+            table.Rows.Add(5000000000L);
+            string file = Path.Combine(NewFolder(), "pocet.dbf");
+            new DataTableDBFExporter().Export(table, file);
+            CDBFFileRO reader = new CDBFFileRO();
+            reader.Open(file);
+            Assert.Equal(5000000000m, reader.GetDataArray(0)[1]);
+            reader.Close();
+        }
     }
 }

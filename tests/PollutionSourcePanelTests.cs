@@ -41,5 +41,20 @@ namespace SYMOS97.Tests
 				Assert.Equal(3, grid.Rows.Count);
 			}
 		}
+
+		/// <summary>
+		/// Hromadná změna bez Delta h ponechá plošnému zdroji zadané Delta h
+		/// </summary>
+		[Fact]
+		public void InitializerWithoutDeltaHKeepsSquareSourceDeltaH()
+		{
+			PollutionSourceSquare square = new Project().PollutionSourceColl.AddPollutionSourceSquare();
+			square.DeltaH = 12;
+			square.IsDeltaHSet = true;
+			new PollutionSourceInitializer { Enabled = true, HPL = 5, HPL_Change = true }.Init(square);
+			Assert.Equal(5, square.H);
+			Assert.True(square.IsDeltaHSet);
+			Assert.Equal(12, square.DeltaH);
+		}
 	}
 }

@@ -69,7 +69,10 @@ namespace SYMOS97.Tests
 				panel.Project = project;
 				C1FlexGrid grid = (C1FlexGrid)Field(panel, "lisItemColl");
 				Assert.Equal(2, grid.Rows.Count);
-				grid.Select(1, 0, 1, 0);
+				// A row added and left before its type is confirmed holds no cluster
+				((C1.Win.C1Command.C1Command)Field(panel, "PollutionSourceClusterAdd")).PerformClick();
+				grid.FinishEditing(true);
+				grid.Select(1, 0, 2, 0);
 				// "Ano" in the question that the removal asks
 				Timer answer = new Timer { Interval = 100 };
 				answer.Tick += delegate

@@ -834,17 +834,10 @@ namespace GALMEZA.Symos97.Base
           item.Vs = _VsPL;
         }
 
-        // Unlike the other fields, this one writes in both branches: a preset that leaves DeltaHPL
-        // unchanged still clears IsDeltaHSet on the square source, so a flag set earlier on the
-        // item does not survive initialization while the preset is enabled.
         if (_DeltaHPL_Change)
         {
           item.DeltaH = _DeltaHPL;
           item.IsDeltaHSet = true;
-        }
-        else
-        {
-          item.IsDeltaHSet = false;
         }
 
         if (_tsPL_Change)

@@ -180,9 +180,9 @@ namespace GALMEZA.DBFSupport
                             column = new DataColumn(fd.fieldName, typeof(String));
                             break;
                         case 'N':
-                            // Zero decimals maps to Int32, and anything else maps to Decimal, so a
-                            // wide integer field can overflow on parse.
-                            if (fd.count == 0)
+                            // Zero decimals and at most 9 digits map to Int32, and anything else
+                            // maps to Decimal, so every value the field can hold fits its column.
+                            if (fd.count == 0 && fd.fieldLen < 10)
                             {
                                 column = new DataColumn(fd.fieldName, typeof(Int32));
                             }
@@ -286,7 +286,7 @@ namespace GALMEZA.DBFSupport
                             break;
                         }
 
-                        if (fd.count == 0)
+                        if (fd.count == 0 && fd.fieldLen < 10)
                         {
                             Int32 int32Value = 0;
                             Int32.TryParse(value, NumberStyles.Integer, NumberFormatInfo.InvariantInfo, out int32Value); 

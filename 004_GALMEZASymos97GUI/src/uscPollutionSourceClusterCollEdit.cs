@@ -354,8 +354,8 @@ namespace GALMEZA.Symos97.GUI
 						if (pollutionSourceCluster != null)
 						{
 							m_Project.Remove(pollutionSourceCluster);
-							this.lisItemColl.Rows.Remove(row);
 						}
+						this.lisItemColl.Rows.Remove(row);
 					}
 					this.lisItemColl.Refresh();
 					this.lisItemColl.EndInit();

@@ -899,13 +899,7 @@ namespace GALMEZA.Symos97.GUI
 				if (item is PollutionSourcePoint) initializer.Init((PollutionSourcePoint)item);
 				else if (line != null) initializer.Init(line);
 				else if (item is PollutionSourceVolume) initializer.Init((PollutionSourceVolume)item);
-				else if (square != null)
-				{
-					// Init bez zadaného Delta h příznak Delta h ruší; hromadná změna ho má ponechat
-					bool isDeltaHSet = square.IsDeltaHSet;
-					initializer.Init(square);
-					if (!initializer.DeltaHPL_Change) square.IsDeltaHSet = isDeltaHSet;
-				}
+				else if (square != null) initializer.Init(square);
 				item.Number = calculators[0].Calculate(item.Number);
 				item.Location = new PointF(calculators[1].Calculate(item.Location.X), calculators[2].Calculate(item.Location.Y));
 				if (line != null)
